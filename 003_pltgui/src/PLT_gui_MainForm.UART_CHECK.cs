@@ -1,0 +1,59 @@
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+#pragma warning disable 108
+#pragma warning disable 414
+#pragma warning disable 219
+#pragma warning disable 162
+
+namespace plt_gui
+{
+	public class GUI_plt_state_uart_check : PltGuiStates
+	{
+		public GUI_plt_state_uart_check(plt_gui_MainForm main_form) :base(main_form, main_form.dbg, main_form.worker, "UART_CHECK")
+		{
+			try{
+				c = main_form.conf;
+				Init();
+			}
+			catch{
+				this.Dispose(true);
+				throw;
+			}
+		}
+		
+		void Init()
+		{
+		}
+		
+
+		public override void OnLoadXMLClick(object sender){}
+		public override void OnViewXMLClick(){}
+		public override void OnQuickOptsChange(object sender){}
+		public override void OnOpenCSVClick(object sender){}
+		public override void OnTestStartBtnPress(KeyPressEventArgs e){}
+		public override void OnTestStartBtnClick(MouseEventArgs e){}
+		public override void OnMainFormKeyPress(KeyEventArgs e){}
+		public override void OnDutGridCellBeginEdit(){}
+		public override void OnDutGridCellEndEdit(DataGridViewCellEventArgs e){}
+		public override void OnDutGridRowValidating(DataGridViewCellCancelEventArgs e){}
+		public override void OnDUTGrid_EditingControlShowing(DataGridViewEditingControlShowingEventArgs e){}
+
+
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool alsoManaged)
+        {
+            if (alsoManaged){
+                try{
+                }
+                finally{
+                    base.Dispose(true);
+                }
+            }
+            else{
+                base.Dispose(false);
+            }
+        }
+
+	}
+}
