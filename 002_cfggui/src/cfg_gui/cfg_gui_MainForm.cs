@@ -4,13 +4,25 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.IO.Ports;
 using System.Diagnostics;
-using cfg_gui_bda;
-using Ini;
 
 namespace cfg_gui
 {
     public partial class cfg_gui_MainForm : Form
     {
+        private class MouseClickMessageFilter : IMessageFilter
+        {
+            public virtual bool PreFilterMessage(ref Message m)
+            {
+                // 513, 514 and 515 are the Win32 left-button down, up and double-click messages.
+                if (m.Msg != 513 && m.Msg != 514 && m.Msg != 515)
+                {
+                    return false;
+                }
+                cfg_gui_MainForm.DBG_tmp_str = cfg_gui_MainForm.DBG_tmp_str + m.Msg + "\t";
+                return true;
+            }
+        }
+
         public bool load_failed = false;
         public bool xml_loaded = false;
         public Process GuFWProcess;
@@ -1040,5 +1052,24 @@ namespace cfg_gui
 
         private MouseClickMessageFilter Filter;
         private static string DBG_tmp_str;
+
+        public cfg_gui_MainForm()
+        {
+            InitializeComponent();
+            GuComSetCombobox.Items.AddRange(SerialPort.GetPortNames());
+            cfg_gui_ComboBoxUpdateDropDownWidth(ref GuComSetCombobox);
+        }
+
+        [System.STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new cfg_gui_MainForm());
+        }
+
+        internal void cfg_gui_button_change(object sender, System.EventArgs e)
+        {
+            SaveButton.Enabled = true;
+        }
     }
 }
