@@ -2,8 +2,11 @@
 // It is not the vendor's hardware: it keeps the board's wiring, read from environment variables,
 // so that the DLL stand-ins and the COM port stand-in work on the same plain device.
 //   PLT_BOARD_PORTS  the board's COM ports, comma separated (default COM3,COM4,COM5,COM6)
-//   PLT_GU_PORT      the port on which the Golden Unit answers (default COM4; empty: no GU)
+//   PLT_GU_PORT      the port on which the Golden Unit answers (default COM4; NONE: no GU)
+//   PLT_GU_FLASH     the file that holds the GU's SPI flash (default plt_gu_flash.bin in the
+//                    temp folder), so that a burnt image stays there for the next run
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -53,5 +56,51 @@ public static class PltBoard
     public static void close_port(string name)
     {
         lock (open_ports) open_ports.Remove(name);
+    }
+
+    /// <summary>An image loaded into the GU's RAM; a reset clears it.</summary>
+    public static byte[] gu_ram;
+
+    static string gu_flash_file
+    {
+        get { return setting("PLT_GU_FLASH", Path.Combine(Path.GetTempPath(), "plt_gu_flash.bin")); }
+    }
+
+    public static void gu_reset()
+    {
+        gu_ram = null;
+    }
+
+    public static void gu_flash_erase()
+    {
+        File.WriteAllBytes(gu_flash_file, new byte[0]);
+    }
+
+    public static void gu_flash_write(byte[] chunk)
+    {
+        using (FileStream f = new FileStream(gu_flash_file, FileMode.Append))
+            f.Write(chunk, 0, chunk.Length);
+    }
+
+    /// <summary>
+    /// The versions that a firmware image reports: the first four bytes of the image's SHA-1 in
+    /// hex make the application version, the next four the BLE version.
+    /// </summary>
+    public static void image_versions(byte[] image, out string app_ver, out string ble_ver)
+    {
+        byte[] hash;
+        using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
+            hash = sha1.ComputeHash(image);
+        string hex = BitConverter.ToString(hash).Replace("-", "");
+        app_ver = "APP " + hex.Substring(0, 8);
+        ble_ver = "BLE " + hex.Substring(8, 8);
+    }
+
+    /// <summary>The image the GU boots: the one in its RAM, else the one in its flash.</summary>
+    public static byte[] gu_boot_image()
+    {
+        if (gu_ram != null)
+            return gu_ram;
+        return File.Exists(gu_flash_file) ? File.ReadAllBytes(gu_flash_file) : new byte[0];
     }
 }

@@ -43,7 +43,10 @@ static class TestUtil
             {
                 if (before.Contains(f) || !f.Modal) continue;
                 before.Add(f);
-                seen.Add(f.Text + "|" + string.Join("|", AllTexts(f)));
+                // Mono's MessageBox draws its message: it is in a string field of the form's type
+                var drawn = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                             .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f));
+                seen.Add(f.Text + "|" + string.Join("|", drawn.Concat(AllTexts(f))));
                 answer(f);
             }
         };
@@ -74,6 +77,13 @@ static class TestUtil
             }
         }
         return false;
+    }
+
+    /// <summary>Types path into a file dialog and presses Open.</summary>
+    public static bool Choose(Form dialog, string path)
+    {
+        Flatten(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+        return Press(dialog, "Open");
     }
 
     public static IEnumerable<Control> Flatten(Control c)

@@ -11,16 +11,25 @@ using static TestUtil;
 
 public class CfgGuiTests : IDisposable
 {
-    readonly cfg_gui_MainForm form = new cfg_gui_MainForm();
+    cfg_gui_MainForm started;
 
-    public CfgGuiTests()
+    /// <summary>Started on the test's own thread, on first use.</summary>
+    cfg_gui_MainForm form
     {
-        form.Show();
+        get
+        {
+            if (started == null)
+            {
+                started = new cfg_gui_MainForm();
+                started.Show();
+            }
+            return started;
+        }
     }
 
     public void Dispose()
     {
-        form.Dispose();
+        if (started != null) started.Dispose();
     }
 
     Button Save { get { return Find<Button>(form, "SaveButton"); } }

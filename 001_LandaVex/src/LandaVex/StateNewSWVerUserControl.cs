@@ -101,14 +101,8 @@ namespace LandaVex
             file.DefaultExt = "txt";
             file.ShowDialog();
 
-            if ((Path.GetExtension(file.FileName) != ".txt")
-                && (Path.GetExtension(file.FileName) != ".hex")
-                && (Path.GetExtension(file.FileName) != ".s19"))
+            if (!CheckFwFileType(file.FileName))
             {
-                System.Windows.Forms.MessageBox.Show("Error: Selected file is of wrong filetype. Is it Golden Unit fw..?",
-                                                     "Error",
-                                                     MessageBoxButtons.OK,
-                                                     MessageBoxIcon.Error);
                 cf.NewFwPath = "";
                 updateGfx();
                 return;
@@ -119,8 +113,65 @@ namespace LandaVex
 
             updateGfx();
         }
+
+        /// <summary>
+        /// Loads the chosen file into the GU's RAM (not its flash) and reads the versions that it
+        /// boots with.
+        /// </summary>
+        private unsafe void NewFwLoadButton_Click(object sender, EventArgs e)
+        {
+            MelvaBex._sys_ret_code ret_code;
+            __udll_fw_versions udll_fw_versions = new __udll_fw_versions();
+            __pdll_fw_versions pdll_fw_versions = new __pdll_fw_versions();
+
+            mds_t._DisableMouseClicks();
+            cf.VerCheckNewAppFW = string.Empty;
+            cf.VerCheckNewBleFW = string.Empty;
+            using (u_dll_ops.U_DLL u_dll = new u_dll_ops.U_DLL(&udll_fw_versions))
+            {
+                u_dll.baudRate = 115200;
+                ret_code = u_dll._udll_load_fw(cf.NewFwPath, cf.GUCOM, false, resx._AutoRst);
+            }
+            if (ret_code == MelvaBex._sys_ret_code.SYS_RET_OK)
+            {
+                using (p_dll_ops.P_DLL p_dll = new p_dll_ops.P_DLL(&pdll_fw_versions))
+                {
+                    ret_code = p_dll._pdll_read_fw_versions(cf.GUCOM);
+                }
+            }
+            if (ret_code == MelvaBex._sys_ret_code.SYS_RET_OK)
+            {
+                cf.VerCheckNewAppFW = mds_t._char_to_string(pdll_fw_versions.app_ver);
+                cf.VerCheckNewBleFW = mds_t._char_to_string(pdll_fw_versions.ble_ver);
+            }
+            updateGfx();
+            resx._Next.Enabled = (ret_code == MelvaBex._sys_ret_code.SYS_RET_OK);
+            mds_t._EnableMouseClicks();
+
+            if (ret_code != MelvaBex._sys_ret_code.SYS_RET_OK)
+                mds_t._print_sys_error("Could not load the firmware into the RAM of the Golden Unit.", ret_code);
+        }
         #endregion
         #endregion
+
+        /// <summary>
+        /// The firmware file-type rule of both Browse buttons: a .txt, .hex or .s19 file, else an
+        /// error message.
+        /// </summary>
+        internal static bool CheckFwFileType(string fileName)
+        {
+            if ((Path.GetExtension(fileName) != ".txt")
+                && (Path.GetExtension(fileName) != ".hex")
+                && (Path.GetExtension(fileName) != ".s19"))
+            {
+                System.Windows.Forms.MessageBox.Show("Error: Selected file is of wrong filetype. Is it Golden Unit fw..?",
+                                                     "Error",
+                                                     MessageBoxButtons.OK,
+                                                     MessageBoxIcon.Error);
+                return false;
+            }
+            return true;
+        }
 
         #region DESIGNER
         private void InitializeComponent()

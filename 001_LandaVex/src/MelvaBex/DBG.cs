@@ -30,6 +30,15 @@ namespace MelvaBex
 			GC.SuppressFinalize(this);
 		}
 
+		/// <summary>
+		/// Opens the debug session through the DBG DLL, with debug on or off as the parameters say.
+		/// </summary>
+		public unsafe void gu_fw_dbg_init(__cfg_params* cfg_params_t)
+		{
+			this.dbg_en = cfg_params_t->dbg_en != 0;
+			this.GU_fw_dbg_session = new IntPtr(Module1.dbg_open(cfg_params_t->dbg_en, cfg_params_t->dbg_file));
+		}
+
 		public unsafe void gu_fw_dbg_dll_close()
 		{
 			// A non-zero return from dbg_close counts as failure. The process then exits with code

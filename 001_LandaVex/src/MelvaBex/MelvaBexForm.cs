@@ -6,8 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using LandaVex;
 using plt_dll_ops;
-using plt_upgrade_cmd_ops;
-using test_params;
+using p_dll_ops;
 using System.Resources;
 using System.Reflection;
 namespace MelvaBex
@@ -89,6 +88,100 @@ namespace MelvaBex
 		private MouseClickMessageFilter Filter;
 		private IContainer components;
 		private static string DBG_tmp_str;
+
+		public MelvaBexForm()
+		{
+			this.conf = new _fw_upgrade_config();
+			this._resx = new _fw_upgrade_resources();
+			this.methods_t = new _methods();
+			MelvaBexForm.mf = this;
+			this.InitializeComponent();
+			this.InitConfigParams();
+			this.AllocAndFillGfxObjs();
+			this.LoadResources();
+			this.AssignMethods();
+			this.current_state = _fw_upgrade_state.STATE_INIT;
+			this.prev_state = _fw_upgrade_state.STATE_INIT;
+			this.ShowState();
+		}
+
+		[STAThread]
+		public static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.Run(new MelvaBexForm());
+		}
+
+		/// <summary>
+		/// Next and Back walk the states before STATE_MAX_VAL; Next on the last one (Finish) and
+		/// Cancel close the wizard through AppClosing's question.
+		/// </summary>
+		private void ControlButton_Click(object sender, EventArgs e)
+		{
+			if (sender == this.CancelButton)
+			{
+				this.Close();
+				return;
+			}
+			if (sender == this.NextButton)
+			{
+				if (this.current_state == _fw_upgrade_state.STATE_PLT_HW_VER)
+				{
+					this.HWVerStripLabel.Enabled = true;
+					this.HWVerValStripLabel.Enabled = true;
+					this.HWVerValStripLabel.Text = ((_plt_hw_ver)this._resx._HwVer).ToString().Substring(7);
+				}
+				if (this.current_state + 1 == _fw_upgrade_state.STATE_MAX_VAL)
+				{
+					this.Close();
+					return;
+				}
+				this.prev_state = this.current_state++;
+			}
+			else if (this.current_state > _fw_upgrade_state.STATE_INIT)
+			{
+				this.prev_state = this.current_state--;
+			}
+			this.ShowState();
+		}
+
+		/// <summary>
+		/// Builds the page of current_state anew and removes and disposes the page left.
+		/// </summary>
+		private void ShowState()
+		{
+			UserControl uc = null;
+			this.NextButton.Text = "Next";
+			switch (this.current_state)
+			{
+				case _fw_upgrade_state.STATE_INIT:
+					uc = this.StateInitUserControl_t = new StateInitUserControl(this.conf, this.methods_t, this._resx);
+					break;
+				case _fw_upgrade_state.STATE_PLT_HW_VER:
+					uc = this.StateHwVerUserControl_t = new StateHwVerUserControl(this.conf, this.methods_t, this._resx);
+					break;
+				case _fw_upgrade_state.STATE_PLT_HW_PREP:
+					uc = this.StateHwPrepUserControl_t = new StateHwPrepUserControl(this.conf, this.methods_t, this._resx);
+					break;
+				case _fw_upgrade_state.STATE_GU_RESET_SETUP:
+					uc = this.StateGUResetUserControl_t = new StateGUResetUserControl(this.conf, this.methods_t, this._resx);
+					break;
+				case _fw_upgrade_state.STATE_CONN_SETUP:
+					uc = this.StateConnSetupUserControl_t = new StateConnSetupUserControl(this.conf, this.methods_t, this._resx);
+					break;
+				case _fw_upgrade_state.STATE_BURN_TO_SPI:
+					uc = this.StateBurnSPIUserControl_t = new StateBurnSPIUserControl(this.conf, this.methods_t, this._resx);
+					break;
+			}
+			if (this.prev_UC != null)
+			{
+				this.Controls.Remove(this.prev_UC);
+				this.prev_UC.Dispose();
+			}
+			this.Controls.Add(uc);
+			uc.BringToFront();
+			this.prev_UC = uc;
+		}
 
 		/// <summary>
 		/// components is disposed inside try so that base.Dispose still runs if it throws.
@@ -319,6 +412,82 @@ namespace MelvaBex
 			this.methods_t._char_to_string = _char_to_string_Callback;
 			this.methods_t._print_sys_error = _print_sys_error_Callback;
 			this.methods_t._CheckCOMAvail = _CheckCOMAvail_Callback;
+			this.methods_t.getFwUpGUIVersion = new StringCallback(MelvaBexForm.getFwUpGUIVersion);
+			this.methods_t.getPlttesterDLLVersion = new StringCallback(MelvaBexForm.getPlttesterDLLVersion);
+			this.methods_t.getPDLLVersion = new StringCallback(MelvaBexForm.getPDLLVersion);
+			this.methods_t.getUDLLVersion = new StringCallback(MelvaBexForm.getUDLLVersion);
+			this.methods_t.getFlashProgVersion = new StringCallback(MelvaBexForm.getFlashProgVersion);
+			this.methods_t.getCurrAppVersion = new StringCallback(MelvaBexForm.getCurrAppVersion);
+			this.methods_t.getCurrBleVersion = new StringCallback(MelvaBexForm.getCurrBleVersion);
+		}
+
+		private static string getFwUpGUIVersion()
+		{
+			return Application.ProductVersion;
+		}
+
+		private static unsafe string getPlttesterDLLVersion()
+		{
+			__pltd_versions* pltd_versions_t = null;
+			using (PLT_DLL plt_dll = new PLT_DLL())
+			{
+				if (plt_dll._pltd_get_versions(&pltd_versions_t) != _sys_ret_code.SYS_CONFIG_SUCCESS)
+				{
+					return string.Empty;
+				}
+			}
+			return Module1.char_to_string(pltd_versions_t->pltd_ver);
+		}
+
+		private static unsafe string getPDLLVersion()
+		{
+			__pdll_fw_versions pdll_fw_versions = new __pdll_fw_versions();
+			return Module1.pdll_get_version(&pdll_fw_versions) == 0 ? Module1.char_to_string(pdll_fw_versions.pdll_ver) : string.Empty;
+		}
+
+		private static unsafe string getUDLLVersion()
+		{
+			__udll_fw_versions udll_fw_versions = new __udll_fw_versions();
+			return Module1.udll_get_versions(&udll_fw_versions) == 0 ? Module1.char_to_string(udll_fw_versions.udll_ver) : string.Empty;
+		}
+
+		private static unsafe string getFlashProgVersion()
+		{
+			__udll_fw_versions udll_fw_versions = new __udll_fw_versions();
+			return Module1.udll_get_versions(&udll_fw_versions) == 0 ? Module1.char_to_string(udll_fw_versions.flash_prog_ver) : string.Empty;
+		}
+
+		/// <summary>
+		/// Boots the GU on its COM port through the P DLL and reads the versions it runs; empty
+		/// strings when it does not answer.
+		/// </summary>
+		private static unsafe void getCurrVersions(out string app_ver, out string ble_ver)
+		{
+			__pdll_fw_versions pdll_fw_versions = new __pdll_fw_versions();
+			app_ver = string.Empty;
+			ble_ver = string.Empty;
+			using (P_DLL p_dll = new P_DLL(&pdll_fw_versions))
+			{
+				if (p_dll._pdll_read_fw_versions(MelvaBexForm.mf.conf.GUCOM) == _sys_ret_code.SYS_RET_OK)
+				{
+					app_ver = Module1.char_to_string(pdll_fw_versions.app_ver);
+					ble_ver = Module1.char_to_string(pdll_fw_versions.ble_ver);
+				}
+			}
+		}
+
+		private static string getCurrAppVersion()
+		{
+			string app_ver, ble_ver;
+			MelvaBexForm.getCurrVersions(out app_ver, out ble_ver);
+			return app_ver;
+		}
+
+		private static string getCurrBleVersion()
+		{
+			string app_ver, ble_ver;
+			MelvaBexForm.getCurrVersions(out app_ver, out ble_ver);
+			return ble_ver;
 		}
 
 		/// <summary>

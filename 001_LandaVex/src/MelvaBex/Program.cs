@@ -6,6 +6,40 @@ using System.Windows.Forms;
 
 namespace MelvaBex
 {
+/// <summary>
+/// Results of the wizard's operations. Success is 0: the DLL wrappers start from 0 and callers
+/// test the result for != 0.
+/// </summary>
+public enum _sys_ret_code
+    {
+    SYS_RET_OK = 0,
+    SYS_CONFIG_SUCCESS = 0,
+    SYS_RET_ERROR = 1,
+    SYS_CONFIG_ERROR = 2,
+    SYS_CONFIG_NOT_RUN = 3,
+    SUCCESS = 4,
+    FAIL = 5,
+    NONE = 6
+    }
+
+/// <summary>
+/// PLT hardware revisions, in the order of the hardware version page's items "A" to "D".
+/// </summary>
+public enum _plt_hw_ver
+    {
+    HW_VER_A = 0,
+    HW_VER_B = 1,
+    HW_VER_C = 2,
+    HW_VER_D = 3
+    }
+
+public delegate void VoidCallback();
+public unsafe delegate void _string_to_char_Callback(string str_t, sbyte* char_t);
+public unsafe delegate string _char_to_string_Callback(sbyte* char_t);
+public delegate void _print_sys_error_Callback(string msg, _sys_ret_code ret_code);
+public delegate _sys_ret_code _CheckCOMAvail_Callback(int com_port);
+public delegate string StringCallback();
+
 public class _fw_upgrade_config
     {
     public int GUCOM;
@@ -61,6 +95,13 @@ public class _methods
     public _char_to_string_Callback _char_to_string;
     public _print_sys_error_Callback _print_sys_error;
     public _CheckCOMAvail_Callback _CheckCOMAvail;
+    public StringCallback getFwUpGUIVersion;
+    public StringCallback getPlttesterDLLVersion;
+    public StringCallback getPDLLVersion;
+    public StringCallback getUDLLVersion;
+    public StringCallback getFlashProgVersion;
+    public StringCallback getCurrAppVersion;
+    public StringCallback getCurrBleVersion;
     }
 }
 

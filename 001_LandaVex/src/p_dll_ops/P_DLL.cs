@@ -5,6 +5,18 @@ using System.Windows.Forms;
 namespace p_dll_ops
 {
     /// <summary>
+    /// One stage of a P DLL test: active when state is not 0 (the first entry's state is also the
+    /// test id), how long to wait for it, and its pass and fail codes.
+    /// </summary>
+    public struct _pdll_proc_opts
+    {
+        public __pdll_test_id state;
+        public int op_timeout;
+        public __PDLL_RETURN_CODES test_result_ok;
+        public __PDLL_RETURN_CODES test_result_error;
+    }
+
+    /// <summary>
     /// Wraps the native pdll_* calls. Any nonzero native result becomes SYS_RET_ERROR. Event
     /// handles, the DUT result and the version pointer are static, so all instances share them.
     /// </summary>
@@ -126,7 +138,7 @@ namespace p_dll_ops
                 return ret_code;
             }
 
-            if (Module1.pdll_perform_test(*(__pdll_test_id *)P_DLL.pdll_proc_opts) != 0)
+            if (Module1.pdll_perform_test(*(__pdll_test_id *)pdll_proc_opts_t) != 0)
             {
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                 return ret_code;
@@ -162,6 +174,56 @@ namespace p_dll_ops
             }
 
             return ret_code;
+        }
+
+        /// <summary>
+        /// Boots the GU on com_port and reads its firmware versions into the versions given to
+        /// the constructor: start, COM init and version stages, each with its own timeout.
+        /// </summary>
+        public unsafe MelvaBex._sys_ret_code _pdll_read_fw_versions(int com_port)
+        {
+            __pdll_device pdll_device_t = new __pdll_device();
+            _pdll_proc_opts* pdll_proc_opts_t = stackalloc _pdll_proc_opts[4];
+
+            pdll_proc_opts_t[0].state = __pdll_test_id.PDLL_TEST_FW_VERSION;
+            pdll_proc_opts_t[0].op_timeout = op_start_timeout;
+            pdll_proc_opts_t[0].test_result_ok = __PDLL_RETURN_CODES.PDLL_RET_START_OK;
+            pdll_proc_opts_t[0].test_result_error = __PDLL_RETURN_CODES.PDLL_RET_START_ERROR;
+            pdll_proc_opts_t[1].state = __pdll_test_id.PDLL_TEST_FW_VERSION;
+            pdll_proc_opts_t[1].op_timeout = op_com_init_timeout;
+            pdll_proc_opts_t[1].test_result_ok = __PDLL_RETURN_CODES.PDLL_RET_COM_INIT_OK;
+            pdll_proc_opts_t[1].test_result_error = __PDLL_RETURN_CODES.PDLL_RET_COM_INIT_ERROR;
+            pdll_proc_opts_t[2].state = __pdll_test_id.PDLL_TEST_FW_VERSION;
+            pdll_proc_opts_t[2].op_timeout = op_fw_ver_timeout;
+            pdll_proc_opts_t[2].test_result_ok = __PDLL_RETURN_CODES.PDLL_RET_FW_VER_OK;
+            pdll_proc_opts_t[2].test_result_error = __PDLL_RETURN_CODES.PDLL_RET_FW_VER_ERROR;
+            pdll_proc_opts_t[3].state = __pdll_test_id.PDLL_TEST_NONE;
+
+            // the delegate stays alive in the GCHandle while the DLL may call it
+            if (!pdll_ch.IsAllocated)
+                pdll_ch = GCHandle.Alloc(new _PDLLCallBackDelegate(pdll_callback));
+
+            pdll_device_t.com_port = (uint)com_port;
+            pdll_device_t.callback = Marshal.GetFunctionPointerForDelegate((_PDLLCallBackDelegate)pdll_ch.Target);
+            pdll_device_t.fw_versions = pdll_fw_versions;
+
+            if (_pdll_init() != 0 || _reset_event_handlers() != 0)
+                return MelvaBex._sys_ret_code.SYS_RET_ERROR;
+
+            return runStates(pdll_proc_opts_t, &pdll_device_t);
+        }
+
+        /// <summary>
+        /// Called by the DLL at each stage: keeps the status for runStates, releases it and waits
+        /// until runStates has checked the stage.
+        /// </summary>
+        private static unsafe void pdll_callback(uint com_port_number, Int32 status, __rx_stats* rx_stats)
+        {
+            // the write event of this run: _reset_event_handlers may replace the field meanwhile
+            void* event_wr = clbk_event_wr;
+            curr_dut_res = (__PDLL_RETURN_CODES)status;
+            Module1.SetEvent(clbk_event_rd);
+            Module1.WaitForSingleObject(event_wr, Module1.INFINITE);
         }
 
         /// <summary>

@@ -5,6 +5,18 @@ using System.Windows.Forms;
 namespace u_dll_ops
 {
     /// <summary>
+    /// One stage of a U DLL programming run: active when execute is not 0, how long to wait for
+    /// it, and its pass and fail codes.
+    /// </summary>
+    public struct _udll_proc_opts
+    {
+        public byte execute;
+        public int op_timeout;
+        public __UDLL_RETURN_CODES dut_res_ok;
+        public __UDLL_RETURN_CODES dut_res_error;
+    }
+
+    /// <summary>
     /// Wraps the native udll_* calls with the same result mapping and the same shared static event
     /// and result state as P_DLL.
     /// </summary>
@@ -204,6 +216,61 @@ namespace u_dll_ops
             }
 
             return ret_code;
+        }
+
+        /// <summary>
+        /// Loads the firmware file into the GU on com_port: into its SPI flash, erased first
+        /// (to_spi), or into its RAM.
+        /// </summary>
+        public unsafe MelvaBex._sys_ret_code _udll_load_fw(string file, int com_port, bool to_spi, bool auto_reset)
+        {
+            MelvaBex._sys_ret_code ret_code;
+            __udll_params udll_params_t = new __udll_params();
+            __udll_dev_params udll_device_params_t = new __udll_dev_params();
+            _udll_proc_opts* udll_proc_opts_t = stackalloc _udll_proc_opts[2];
+            uint size = System.IO.File.Exists(file) ? (uint)new System.IO.FileInfo(file).Length : 0;
+
+            udll_proc_opts_t[0].execute = (byte)(to_spi ? 1 : 0);
+            udll_proc_opts_t[0].op_timeout = op_er_spi_timeout;
+            udll_proc_opts_t[0].dut_res_ok = __UDLL_RETURN_CODES.UDLL_RET_ERASE_OK;
+            udll_proc_opts_t[0].dut_res_error = __UDLL_RETURN_CODES.UDLL_RET_ERASE_ERROR;
+            udll_proc_opts_t[1].execute = 1;
+            udll_proc_opts_t[1].op_timeout = (int)timeout_calc_size(size, baudRate, to_spi ? (uint)op_er_spi_timeout : 0) + timeout_add;
+            udll_proc_opts_t[1].dut_res_ok = __UDLL_RETURN_CODES.UDLL_RET_PROG_OK;
+            udll_proc_opts_t[1].dut_res_error = __UDLL_RETURN_CODES.UDLL_RET_PROG_ERROR;
+
+            // the delegate stays alive in the GCHandle while the DLL may call it
+            if (!udll_ch.IsAllocated)
+                udll_ch = GCHandle.Alloc(new _UDLLCallBackDelegate(udll_callback));
+
+            udll_params_t.com_port = (uint)com_port;
+            udll_params_t.baud_rate = baudRate;
+            udll_params_t.chunk_size = spi_chunck_size;
+            udll_params_t.auto_reset = (byte)(auto_reset ? 1 : 0);
+            udll_params_t.callback = Marshal.GetFunctionPointerForDelegate((_UDLLCallBackDelegate)udll_ch.Target);
+            Module1.string_to_char(file, udll_params_t.file);
+            udll_device_params_t.mem_type = to_spi ? __udll_mem_type.UDLL_MEM_SPI : __udll_mem_type.UDLL_MEM_RAM;
+
+            if (_udll_init() != 0 || _reset_event_handlers() != 0)
+                return MelvaBex._sys_ret_code.SYS_RET_ERROR;
+
+            ret_code = runStates(udll_proc_opts_t, &udll_params_t, &udll_device_params_t);
+            _udll_close();
+
+            return ret_code;
+        }
+
+        /// <summary>
+        /// Called by the DLL at each stage: keeps the status for runStates, releases it and waits
+        /// until runStates has checked the stage.
+        /// </summary>
+        private static unsafe void udll_callback(uint com_port_number, Int32 status, void* data, uint data_len)
+        {
+            // the write event of this run: _reset_event_handlers may replace the field meanwhile
+            void* event_wr = clbk_event_wr;
+            curr_dut_res = (__UDLL_RETURN_CODES)status;
+            Module1.SetEvent(clbk_event_rd);
+            Module1.WaitForSingleObject(event_wr, Module1.INFINITE);
         }
 
         public unsafe MelvaBex._sys_ret_code _reset_event_handlers()
