@@ -9,6 +9,16 @@ public unsafe struct __pltd_general_params
     public int gu_com_port;
 }
 
+/// <summary>One device's outcome, as the DLL reports it through the callback.</summary>
+public unsafe struct __pltd_dut_results
+{
+    public int dut;                 // 1 to 16, 0 for the GU
+    public ulong bd_addr;
+    public int code;
+    public fixed sbyte status[128];
+    public byte result;             // 1 pass, 0 fail
+}
+
 public unsafe struct __pltd_versions
 {
     public fixed sbyte pltd_ver[32];
@@ -70,7 +80,7 @@ public static unsafe partial class Module1
         return pltd_versions_p;
     }
 
-    internal static void pltd_copy_string(string text, sbyte* buffer, int size)
+    public static void pltd_copy_string(string text, sbyte* buffer, int size)
     {
         int i = 0;
         for (; i < text.Length && i < size - 1; i++)

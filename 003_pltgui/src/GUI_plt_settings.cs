@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -75,6 +76,36 @@ namespace plt_gui {
                     MultRunsCurrDataLabel.Text = mult_runs_t.curr_run.ToString();
                 if(MultRunsTotalDataLabel != null)
                     MultRunsTotalDataLabel.Text = mult_runs_t.total_runs.ToString();
+            }
+        }
+
+        private void HideInstr_CheckedChanged(object sender, EventArgs e) {
+            if(instrumentGrid != null) {
+                instrumentGrid.Columns[0].Visible = (HideBLETestCheckbox.Checked ? false : true);
+                instrumentGrid.Columns[1].Visible = (HideTempCheckbox.Checked ? false : true);
+                instrumentGrid.Columns[2].Visible = (HideAmmeterCheckbox.Checked ? false : true);
+            }
+            Application.DoEvents();
+        }
+
+        private void MultRunsSet_Click(object sender, EventArgs e) {
+            int total;
+            if(mult_runs_t != null) {
+                if(int.TryParse(MultRunsTotalTextbox.Text, out total) && total > 0)
+                    mult_runs_t.total_runs = total;
+                MultRunsTotalTextbox.Text = mult_runs_t.total_runs.ToString();
+                if(MultRunsTotalDataLabel != null)
+                    MultRunsTotalDataLabel.Text = mult_runs_t.total_runs.ToString();
+            }
+        }
+
+        private void VBATUartDutsButton_Click(object sender, EventArgs e) {
+            UInt16 duts;
+            if(VBATUartOpts_t != null) {
+                if(UInt16.TryParse(VBATUartDutsTextbox.Text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out duts))
+                    VBATUartOpts_t.duts = duts;
+                VBATUartOpts_t.init = VBATUartInitCheckbox.Checked;
+                VBATUartDutsTextbox.Text = VBATUartOpts_t.duts.ToString("X4");
             }
         }
 

@@ -34,6 +34,14 @@ namespace plt_gui
 		public override void OnTestStartBtnPress(KeyPressEventArgs e){}
 		public override void OnTestStartBtnClick(MouseEventArgs e){}
 		public override void OnMainFormKeyPress(KeyEventArgs e){}
+		public override void OnAppExitClick(){}
+		public override void OnAppClosing(FormClosingEventArgs e){ e.Cancel = true; }
+		public override void OnOpenSettings(){}
+		public override void OnRunCfgGUI(){}
+		public override void OnWorkerStart(System.ComponentModel.DoWorkEventArgs e){ throw new System.NotImplementedException(); }
+		public override void OnWorkerFinished(System.ComponentModel.RunWorkerCompletedEventArgs e){ throw new System.NotImplementedException(); }
+		public override void OnGridSelChange(){ m.plt_gui_clear_grid_selection(); }
+		public override void OnDutLogOpenClick(object sender, DataGridViewCellEventArgs e){ throw new System.NotImplementedException(); }
 		public override void OnDutGridCellBeginEdit(){}
 		public override void OnDutGridCellEndEdit(DataGridViewCellEventArgs e){}
 		public override void OnDutGridRowValidating(DataGridViewCellCancelEventArgs e){}

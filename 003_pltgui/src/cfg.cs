@@ -26,6 +26,48 @@ namespace plt_gui
 
         #endregion
 
+        /// <summary>
+        /// Reads the parameter XML into cfg_params_t; a file that does not load is told to the
+        /// operator and leaves cfg_params_t as it was.
+        /// </summary>
+        public unsafe bool plt_gui_cfg_load(string xml_file, __cfg_params *cfg_params_t)
+        {
+            int error_code;
+            IntPtr file = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(xml_file);
+
+            error_code = Module1.cfg_load((sbyte*)file.ToPointer(), cfg_params_t);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(file);
+            if (error_code != 0)
+            {
+                MessageBox.Show(
+                    "Failed to load the XML parameter file.\n" +
+                    "Error: " + "cfg_load() == " + error_code + "\n" +
+                    "File: " + xml_file,
+                    "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
+            return true;
+        }
+
+        public unsafe bool plt_gui_cfg_save(string xml_file, __cfg_params *cfg_params_t)
+        {
+            int error_code;
+            IntPtr file = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(xml_file);
+
+            error_code = Module1.cfg_save((sbyte*)file.ToPointer(), cfg_params_t);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(file);
+            if (error_code != 0)
+            {
+                MessageBox.Show(
+                    "Failed to save the XML parameter file.\n" +
+                    "Error: " + "cfg_save() == " + error_code + "\n" +
+                    "File: " + xml_file,
+                    "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
+            return true;
+        }
+
         public void plt_gui_cfg_close()
         {
             int error_code;

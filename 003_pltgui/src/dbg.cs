@@ -33,6 +33,15 @@ namespace plt_gui
 
         #endregion
 
+        /// <summary>
+        /// Opens the debug session through the DBG DLL, with debug on or off as the parameters say.
+        /// </summary>
+        public unsafe void plt_gui_dbg_init(__cfg_params *cfg_params_t)
+        {
+            dbg_en = cfg_params_t->dbg_en != 0;
+            gui_plt_dbg_session = new IntPtr(Module1.dbg_open(cfg_params_t->dbg_en, cfg_params_t->dbg_file));
+        }
+
         public unsafe void plt_gui_dbg_dll_close()
         {
             int error_code;

@@ -4,6 +4,31 @@ using System.ComponentModel;
 
 namespace plt_gui
 {
+    /// <summary>
+    /// One device's results on their way to the window. They are copied when set: the DLL's
+    /// buffer is not kept once the callback returns, and the report reaches the window later.
+    /// </summary>
+    public unsafe class _pltd_res
+    {
+        public int dut;
+        public UInt64 bd_addr;
+        public int code;
+        public string status;
+        public bool pass;
+
+        public __pltd_dut_results* pltd_dut_results_t
+        {
+            set
+            {
+                dut = value->dut;
+                bd_addr = value->bd_addr;
+                code = value->code;
+                status = new string(value->status);
+                pass = value->result != 0;
+            }
+        }
+    }
+
     public class PLTD : IDisposable 
     {
         DBG dbg;

@@ -1,0 +1,18 @@
+using System;
+
+/// <summary>
+/// The tool's own global functions; the vendor DLLs' functions are the other parts of Module1.
+/// </summary>
+public static partial class Module1
+{
+    /// <summary>The key derivation of Simple_3Des, the one that cfg_gui calls extract.</summary>
+    public static byte[] text_to_binary(string text, int length)
+    {
+        return extract(text, length);
+    }
+
+    public static void exit(int code)
+    {
+        Environment.Exit(code);
+    }
+}
