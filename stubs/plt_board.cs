@@ -5,6 +5,8 @@
 //   PLT_GU_PORT      the port on which the Golden Unit answers (default COM4; NONE: no GU)
 //   PLT_GU_FLASH     the file that holds the GU's SPI flash (default plt_gu_flash.bin in the
 //                    temp folder), so that a burnt image stays there for the next run
+//   PLT_FAIL_DUTS    the DUTs that fail their UART check and production tests: DUT numbers,
+//                    comma separated (default none)
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -46,6 +48,11 @@ public static class PltBoard
                 return 0;
             return n;
         }
+    }
+
+    public static bool dut_fails(int dut)
+    {
+        return Array.IndexOf(setting("PLT_FAIL_DUTS", "").Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries), dut.ToString()) >= 0;
     }
 
     public static bool open_port(string name)

@@ -30,6 +30,8 @@ namespace plt_gui
 		
 		void Init()
 		{
+			m.ProgressBar.Visible = false;
+			m.StartButton.Visible = true;
 		}
 
 		/// <summary>
@@ -149,13 +151,47 @@ namespace plt_gui
 			m.cfg_gui_process = Process.Start(Path.Combine(Directory.GetCurrentDirectory(), "cfg_gui.exe"));
 		}
 
-		public override void OnTestStartBtnPress(KeyPressEventArgs e){ throw new NotImplementedException(); }
-		public override void OnTestStartBtnClick(MouseEventArgs e){ throw new NotImplementedException(); }
-		public override void OnMainFormKeyPress(KeyEventArgs e){ throw new NotImplementedException(); }
+		/// <summary>START: Space on the START button, Enter on the window, or a click.</summary>
+		public override void OnTestStartBtnPress(KeyPressEventArgs e)
+		{
+			if (e.KeyChar == ' ')
+			{
+				e.Handled = true;
+				StartRun();
+			}
+		}
+
+		public override void OnTestStartBtnClick(MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+				StartRun();
+		}
+
+		public override void OnMainFormKeyPress(KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter)
+			{
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				StartRun();
+			}
+		}
+
+		void StartRun()
+		{
+			if (c.xml_path == string.Empty)
+			{
+				MessageBox.Show("No XML parameter file is loaded.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			c.mult_runs.curr_run = 1;
+			m.MultRunsCurrDataLabel.Text = c.mult_runs.curr_run.ToString();
+			m.plt_gui_run_start(c.active_duts, false);
+		}
 		public override void OnWorkerStart(System.ComponentModel.DoWorkEventArgs e){}
 		public override void OnWorkerFinished(System.ComponentModel.RunWorkerCompletedEventArgs e){}
 		public override void OnGridSelChange(){ m.plt_gui_clear_grid_selection(); }
-		public override void OnDutLogOpenClick(object sender, DataGridViewCellEventArgs e){ throw new NotImplementedException(); }
+		public override void OnDutLogOpenClick(object sender, DataGridViewCellEventArgs e){ m.plt_gui_open_log(sender, e); }
 		public override void OnDutGridCellBeginEdit(){}
 		public override void OnDutGridCellEndEdit(DataGridViewCellEventArgs e){}
 		public override void OnDutGridRowValidating(DataGridViewCellCancelEventArgs e){}

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace plt_gui
@@ -65,13 +66,8 @@ namespace plt_gui
         {
             IcLabel.Text = conf.ic_name;
             BdAStartLabel.Text = GUI_plt_config.bd_addr_text(conf.bd_addr_start);
-            BdANextLabel.Text = GUI_plt_config.bd_addr_text(conf.bd_addr_next);
             BdAEndLabel.Text = GUI_plt_config.bd_addr_text(conf.bd_addr_end);
-            StatsPassDataLabel.Text = conf.stats_pass.ToString();
-            StatsFailDataLabel.Text = conf.stats_fail.ToString();
-            StatsTotalDataLabel.Text = (conf.stats_pass + conf.stats_fail).ToString();
-            StatsLeftDataLabel.Text = conf.bd_addr_left.ToString();
-            StatsRunsDataLabel.Text = conf.stats_runs.ToString();
+            plt_gui_show_stats();
             XmlFileTextbox.Text = conf.xml_path;
             StatusStripRetry.Text = "Retest failed: " + (conf.retest_failed ? "Enabled" : "Disabled");
             bool[] quick_opts = { conf.com_enum, conf.gu_check, conf.vbat_uart_check, conf.uart_check };
@@ -102,6 +98,17 @@ namespace plt_gui
                 Process.Start("xdg-open", "\"" + file + "\"");
             else
                 Process.Start(file);
+        }
+
+        /// <summary>The statistics and the next BD address: Total is pass + fail, Left the addresses left.</summary>
+        public void plt_gui_show_stats()
+        {
+            BdANextLabel.Text = GUI_plt_config.bd_addr_text(conf.bd_addr_next);
+            StatsPassDataLabel.Text = conf.stats_pass.ToString();
+            StatsFailDataLabel.Text = conf.stats_fail.ToString();
+            StatsTotalDataLabel.Text = (conf.stats_pass + conf.stats_fail).ToString();
+            StatsLeftDataLabel.Text = conf.bd_addr_left.ToString();
+            StatsRunsDataLabel.Text = conf.stats_runs.ToString();
         }
 
         public void plt_gui_clear_grid_selection()
@@ -158,9 +165,163 @@ namespace plt_gui
         public void WorkerStart(object sender, DoWorkEventArgs e) { states.OnWorkerStart(e); }
         public void WorkerFinished(object sender, RunWorkerCompletedEventArgs e) { states.OnWorkerFinished(e); }
 
+        /// <summary>A device's results, from the DLL's callback: into its grid row.</summary>
         public void WorkerProgress(object sender, ProgressChangedEventArgs e)
         {
-            throw new NotImplementedException();
+            _pltd_res res = (_pltd_res)e.UserState;
+            DataGridViewRow row = res.dut == 0 ? guGrid.Rows[0]
+                : dutGrid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[0].Value == res.dut.ToString());
+            if (row == null)
+                return;
+            if (res.dut != 0 && res.bd_addr != 0)
+                row.Cells[1].Value = GUI_plt_config.bd_addr_text(res.bd_addr);
+            row.Cells[2].Value = res.code.ToString();
+            row.Cells[3].Value = res.status;
+            row.Cells[4].Value = res.pass ? "PASS" : "FAIL";
+            row.Tag = res.log_file;
+            if (!res.pass && res.dut == 0)
+                fail_gu = true;
+            else if (!res.pass)
+                fail_dut |= (ushort)(1 << (res.dut - 1));
+            if (res.bd_addr >= run_bd_addr_next)
+                run_bd_addr_next = res.bd_addr + 1;
+            if (ProgressBar.Value < ProgressBar.Maximum)
+                ProgressBar.Value++;
+        }
+
+        // the BD address after the last one the run gave, and whether the run retests
+        private UInt64 run_bd_addr_next;
+        private bool run_retest;
+
+        private static int plt_gui_count_duts(ushort duts)
+        {
+            int count = 0;
+            for (; duts != 0; duts &= (ushort)(duts - 1))
+                count++;
+            return count;
+        }
+
+        /// <summary>
+        /// START: the GU's port found first when COM Enum is ticked, then the ticked checks and
+        /// the production tests on the given DUTs.
+        /// </summary>
+        public void plt_gui_run_start(ushort duts, bool retest)
+        {
+            int gu_com_port = conf.gu_com_port;
+            int devices = plt_gui_count_duts(duts);
+
+            PltGuiStates.active_duts = duts;
+            fail_dut = 0;
+            fail_gu = false;
+            run_retest = retest;
+            run_bd_addr_next = conf.bd_addr_next;
+            states.p.plt_gui_pltd_init();
+            if (conf.com_enum)
+            {
+                if (!states.p.plt_gui_pltd_gu_com_find(ref gu_com_port))
+                {
+                    states.p.plt_gui_pltd_close();
+                    MessageBox.Show("The GU COM port was not found.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                conf.gu_com_port = gu_com_port;
+                guGrid.Rows[0].Cells[1].Value = "COM" + gu_com_port;
+            }
+            foreach (DataGridViewRow row in dutGrid.Rows.Cast<DataGridViewRow>().Concat(guGrid.Rows.Cast<DataGridViewRow>()))
+            {
+                if (row.DataGridView == guGrid || (duts & (1 << (int.Parse((string)row.Cells[0].Value) - 1))) != 0)
+                {
+                    for (int cell = row.DataGridView == guGrid ? 2 : 1; cell < row.Cells.Count; cell++)
+                        row.Cells[cell].Value = "";
+                }
+            }
+            ProgressBar.Value = 0;
+            ProgressBar.Maximum = Math.Max(1, (conf.gu_check ? 1 : 0) + devices * ((conf.vbat_uart_check ? 1 : 0) + (conf.uart_check ? 1 : 0) + (conf.prod_tests || conf.mem_prog ? 1 : 0)));
+            ProgressBar.Visible = true;
+            StartButton.Visible = false;
+            stopwatch_t.Restart();
+            MainTimer.Start();
+            plt_gui_run_step(null);
+        }
+
+        /// <summary>
+        /// Runs the next ticked step after the state that finished (null: the first), in the
+        /// left panel's order, each in the worker; after the last, the run ends.
+        /// </summary>
+        public void plt_gui_run_step(PltGuiStates done)
+        {
+            string[] steps = { "GU check", "VBAT_UART", "UART_CHECK", "PROD_TEST" };
+            bool[] ticked = { conf.gu_check, conf.vbat_uart_check, conf.uart_check, conf.prod_tests || conf.mem_prog };
+            int step = done == null ? 0 : Array.IndexOf(steps, done.name) + 1;
+            PltGuiStates finished = states;
+
+            while (step < steps.Length && !ticked[step])
+                step++;
+            switch (step)
+            {
+                case 0: states = new GUI_plt_state_gu_check(this); break;
+                case 1: states = new GUI_plt_state_vbat_uart(this); break;
+                case 2: states = new GUI_plt_state_uart_check(this); break;
+                case 3: states = new GUI_plt_state_prod_test(this); break;
+                default: states = new GUI_plt_state_idle(this); break;
+            }
+            finished.Dispose();
+            if (step < steps.Length)
+                worker.RunWorkerAsync();
+            else
+                plt_gui_run_end();
+        }
+
+        /// <summary>
+        /// Counts the run in the statistics, moves the next BD address on and saves both to the
+        /// XML; then the failed DUTs are tested again, or the next of multiple runs starts.
+        /// </summary>
+        private unsafe void plt_gui_run_end()
+        {
+            __cfg_params cfg_params_t = new __cfg_params();
+            ushort tested = PltGuiStates.active_duts;
+            int failed = plt_gui_count_duts((ushort)(fail_dut & tested));
+
+            stopwatch_t.Stop();
+            MainTimer.Stop();
+            Timer_Tick(null, null);
+            states.p.plt_gui_pltd_close();
+            conf.stats_fail += (uint)failed;
+            conf.stats_pass += (uint)(plt_gui_count_duts(tested) - failed);
+            conf.stats_runs++;
+            if (run_bd_addr_next > conf.bd_addr_next)
+                conf.bd_addr_next = run_bd_addr_next;
+            conf.to_params(&cfg_params_t);
+            states.cf.plt_gui_cfg_save(conf.xml_path, &cfg_params_t);
+            plt_gui_show_stats();
+
+            if (conf.retest_failed && !run_retest && failed != 0
+                && (!conf.retest_failed_ask || MessageBox.Show("Retest the failed DUTs?", "CalveZa Production Line Tool", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
+            {
+                plt_gui_run_start((ushort)(fail_dut & tested), true);
+            }
+            else if (conf.mult_runs.enable && conf.mult_runs.curr_run < conf.mult_runs.total_runs)
+            {
+                conf.mult_runs.curr_run++;
+                MultRunsCurrDataLabel.Text = conf.mult_runs.curr_run.ToString();
+                plt_gui_run_start(conf.active_duts, false);
+            }
+        }
+
+        /// <summary>A click on a DUT's or the GU's button cell opens its log of the last run.</summary>
+        public void plt_gui_open_log(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView grid = (DataGridView)sender;
+            if (e.ColumnIndex != 0 || e.RowIndex < 0)
+                return;
+            string log = grid.Rows[e.RowIndex].Tag as string;
+            if (log == null || !File.Exists(log))
+            {
+                MessageBox.Show("There is no log file for " + (grid == guGrid ? "the GU" : "DUT " + grid.Rows[e.RowIndex].Cells[0].Value) + " yet.",
+                                "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            plt_gui_view_file(log);
         }
     }
 }
