@@ -32,35 +32,29 @@ namespace plt_gui
         /// </summary>
         public unsafe bool plt_gui_cfg_load(string xml_file, __cfg_params *cfg_params_t)
         {
-            int error_code;
-            IntPtr file = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(xml_file);
-
-            error_code = Module1.cfg_load((sbyte*)file.ToPointer(), cfg_params_t);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(file);
-            if (error_code != 0)
-            {
-                MessageBox.Show(
-                    "Failed to load the XML parameter file.\n" +
-                    "Error: " + "cfg_load() == " + error_code + "\n" +
-                    "File: " + xml_file,
-                    "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return false;
-            }
-            return true;
+            return plt_gui_cfg_file(xml_file, cfg_params_t, false);
         }
 
         public unsafe bool plt_gui_cfg_save(string xml_file, __cfg_params *cfg_params_t)
         {
+            return plt_gui_cfg_file(xml_file, cfg_params_t, true);
+        }
+
+        private unsafe bool plt_gui_cfg_file(string xml_file, __cfg_params *cfg_params_t, bool save)
+        {
             int error_code;
             IntPtr file = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(xml_file);
 
-            error_code = Module1.cfg_save((sbyte*)file.ToPointer(), cfg_params_t);
+            if (save)
+                error_code = Module1.cfg_save((sbyte*)file.ToPointer(), cfg_params_t);
+            else
+                error_code = Module1.cfg_load((sbyte*)file.ToPointer(), cfg_params_t);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(file);
             if (error_code != 0)
             {
                 MessageBox.Show(
-                    "Failed to save the XML parameter file.\n" +
-                    "Error: " + "cfg_save() == " + error_code + "\n" +
+                    "Failed to " + (save ? "save" : "load") + " the XML parameter file.\n" +
+                    "Error: " + (save ? "cfg_save()" : "cfg_load()") + " == " + error_code + "\n" +
                     "File: " + xml_file,
                     "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
