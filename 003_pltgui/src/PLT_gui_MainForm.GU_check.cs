@@ -38,7 +38,7 @@ namespace plt_gui
 		public override void OnAppClosing(FormClosingEventArgs e){ e.Cancel = true; }
 		public override void OnOpenSettings(){}
 		public override void OnRunCfgGUI(){}
-		public override void OnWorkerStart(System.ComponentModel.DoWorkEventArgs e){ e.Result = p.plt_gui_pltd_set_general_params(c) && Module1.pltd_gu_check_led() == 0; }
+		public override void OnWorkerStart(System.ComponentModel.DoWorkEventArgs e){ if (p.plt_gui_pltd_set_general_params(c)) Module1.pltd_gu_check_led(); }
 		public override void OnWorkerFinished(System.ComponentModel.RunWorkerCompletedEventArgs e){ m.plt_gui_run_step(this); }
 		public override void OnGridSelChange(){ m.plt_gui_clear_grid_selection(); }
 		public override void OnDutLogOpenClick(object sender, DataGridViewCellEventArgs e){ m.plt_gui_open_log(sender, e); }

@@ -34,6 +34,15 @@ namespace plt_gui
 			m.StartButton.Visible = true;
 		}
 
+		/// <summary>False, after saying so, when no parameter XML is loaded.</summary>
+		static bool XmlLoaded(string xml_file)
+		{
+			if (xml_file != string.Empty)
+				return true;
+			MessageBox.Show("No XML parameter file is loaded.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return false;
+		}
+
 		/// <summary>
 		/// Open XML file asks for a file; Refresh XML file loads the loaded one again.
 		/// </summary>
@@ -53,11 +62,8 @@ namespace plt_gui
 					xml_file = file.FileName;
 				}
 			}
-			if (xml_file == string.Empty)
-			{
-				MessageBox.Show("No XML parameter file is loaded.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (!XmlLoaded(xml_file))
 				return;
-			}
 			if (cf.plt_gui_cfg_load(xml_file, &cfg_params_t))
 			{
 				c.from_params(&cfg_params_t, xml_file);
@@ -67,11 +73,8 @@ namespace plt_gui
 
 		public override void OnViewXMLClick()
 		{
-			if (c.xml_path == string.Empty)
-			{
-				MessageBox.Show("No XML parameter file is loaded.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (!XmlLoaded(c.xml_path))
 				return;
-			}
 			plt_gui_MainForm.plt_gui_view_file(c.xml_path);
 		}
 
@@ -179,11 +182,8 @@ namespace plt_gui
 
 		void StartRun()
 		{
-			if (c.xml_path == string.Empty)
-			{
-				MessageBox.Show("No XML parameter file is loaded.", "CalveZa Production Line Tool", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (!XmlLoaded(c.xml_path))
 				return;
-			}
 			c.mult_runs.curr_run = 1;
 			m.MultRunsCurrDataLabel.Text = c.mult_runs.curr_run.ToString();
 			m.plt_gui_run_start(c.active_duts, false);

@@ -70,12 +70,12 @@ namespace plt_gui
             plt_gui_show_stats();
             XmlFileTextbox.Text = conf.xml_path;
             StatusStripRetry.Text = "Retest failed: " + (conf.retest_failed ? "Enabled" : "Disabled");
+            // ticking a box writes all four boxes back into conf: keep the loaded values first
             bool[] quick_opts = { conf.com_enum, conf.gu_check, conf.vbat_uart_check, conf.uart_check };
             ComEnumCheckbox.Checked = quick_opts[0];
             GuCheckbox.Checked = quick_opts[1];
             VbatUartCheckbox.Checked = quick_opts[2];
             UartCheckCheckbox.Checked = quick_opts[3];
-            PltGuiStates.active_duts = conf.active_duts;
             dutGrid.Rows.Clear();
             for (int dut = 0; dut < 16; dut++)
             {
@@ -183,14 +183,13 @@ namespace plt_gui
                 fail_gu = true;
             else if (!res.pass)
                 fail_dut |= (ushort)(1 << (res.dut - 1));
-            if (res.bd_addr >= run_bd_addr_next)
-                run_bd_addr_next = res.bd_addr + 1;
+            if (res.bd_addr >= conf.bd_addr_next)
+                conf.bd_addr_next = res.bd_addr + 1;
             if (ProgressBar.Value < ProgressBar.Maximum)
                 ProgressBar.Value++;
         }
 
-        // the BD address after the last one the run gave, and whether the run retests
-        private UInt64 run_bd_addr_next;
+        // whether the run retests the failed DUTs
         private bool run_retest;
 
         private static int plt_gui_count_duts(ushort duts)
@@ -214,7 +213,6 @@ namespace plt_gui
             fail_dut = 0;
             fail_gu = false;
             run_retest = retest;
-            run_bd_addr_next = conf.bd_addr_next;
             states.p.plt_gui_pltd_init();
             if (conf.com_enum)
             {
@@ -273,7 +271,7 @@ namespace plt_gui
         }
 
         /// <summary>
-        /// Counts the run in the statistics, moves the next BD address on and saves both to the
+        /// Counts the run in the statistics and saves them with the next BD address to the
         /// XML; then the failed DUTs are tested again, or the next of multiple runs starts.
         /// </summary>
         private unsafe void plt_gui_run_end()
@@ -289,8 +287,6 @@ namespace plt_gui
             conf.stats_fail += (uint)failed;
             conf.stats_pass += (uint)(plt_gui_count_duts(tested) - failed);
             conf.stats_runs++;
-            if (run_bd_addr_next > conf.bd_addr_next)
-                conf.bd_addr_next = run_bd_addr_next;
             conf.to_params(&cfg_params_t);
             states.cf.plt_gui_cfg_save(conf.xml_path, &cfg_params_t);
             plt_gui_show_stats();

@@ -62,9 +62,9 @@ namespace plt_gui
 
         #endregion
 
-        public bool plt_gui_pltd_init()
+        public void plt_gui_pltd_init()
         {
-            return Module1.pltd_init() == 0;
+            Module1.pltd_init();
         }
 
         public void plt_gui_pltd_close()
