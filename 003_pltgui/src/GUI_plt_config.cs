@@ -72,7 +72,7 @@ namespace plt_gui
 
         public unsafe void to_params(__cfg_params* p)
         {
-            Module1.pltd_copy_string(ic_name, p->ic_name, 32);
+            Module1.string_to_char(ic_name, p->ic_name);
             p->active_duts = active_duts;
             p->bd_addr_start = bd_addr_start;
             p->bd_addr_next = bd_addr_next;
@@ -89,7 +89,7 @@ namespace plt_gui
             p->uart_check_en = (byte)(uart_check ? 1 : 0);
             p->gu_com_port = gu_com_port;
             p->dbg_en = (byte)(dbg_en ? 1 : 0);
-            Module1.pltd_copy_string(dbg_file, p->dbg_file, 260);
+            Module1.string_to_char(dbg_file, p->dbg_file);
         }
 
         /// <summary>The BD addresses left: from the next one to the end, both included.</summary>

@@ -11,6 +11,14 @@ public static partial class Module1
         return extract(text, length);
     }
 
+    /// <summary>Copies the string into the native char buffer, ending it with NUL.</summary>
+    public static unsafe void string_to_char(string str_t, sbyte* char_t)
+    {
+        foreach (char c in str_t)
+            *char_t++ = (sbyte)c;
+        *char_t = 0;
+    }
+
     public static void exit(int code)
     {
         Environment.Exit(code);

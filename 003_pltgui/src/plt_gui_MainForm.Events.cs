@@ -183,6 +183,8 @@ namespace plt_gui
                 fail_gu = true;
             else if (!res.pass)
                 fail_dut |= (ushort)(1 << (res.dut - 1));
+            if (res.dut != 0)
+                run_duts |= (ushort)(1 << (res.dut - 1));
             if (res.bd_addr >= conf.bd_addr_next)
                 conf.bd_addr_next = res.bd_addr + 1;
             if (ProgressBar.Value < ProgressBar.Maximum)
@@ -191,6 +193,8 @@ namespace plt_gui
 
         // whether the run retests the failed DUTs
         private bool run_retest;
+        // the DUTs that a step of this run reported on
+        private ushort run_duts;
 
         private static int plt_gui_count_duts(ushort duts)
         {
@@ -212,6 +216,7 @@ namespace plt_gui
             PltGuiStates.active_duts = duts;
             fail_dut = 0;
             fail_gu = false;
+            run_duts = 0;
             run_retest = retest;
             states.p.plt_gui_pltd_init();
             if (conf.com_enum)
@@ -244,13 +249,14 @@ namespace plt_gui
 
         /// <summary>
         /// Runs the next ticked step after the state that finished (null: the first), in the
-        /// left panel's order, each in the worker; after the last, the run ends.
+        /// left panel's order, each in the worker; after the last, or after a failed GU check,
+        /// the run ends.
         /// </summary>
         public void plt_gui_run_step(PltGuiStates done)
         {
             string[] steps = { "GU check", "VBAT_UART", "UART_CHECK", "PROD_TEST" };
             bool[] ticked = { conf.gu_check, conf.vbat_uart_check, conf.uart_check, conf.prod_tests || conf.mem_prog };
-            int step = done == null ? 0 : Array.IndexOf(steps, done.name) + 1;
+            int step = fail_gu ? steps.Length : done == null ? 0 : Array.IndexOf(steps, done.name) + 1;
             PltGuiStates finished = states;
 
             while (step < steps.Length && !ticked[step])
@@ -271,13 +277,14 @@ namespace plt_gui
         }
 
         /// <summary>
-        /// Counts the run in the statistics and saves them with the next BD address to the
-        /// XML; then the failed DUTs are tested again, or the next of multiple runs starts.
+        /// Counts the run and the DUTs it reported on in the statistics and saves them with the
+        /// next BD address to the XML; then the failed DUTs are tested again, or, unless the GU
+        /// check failed, the next of multiple runs starts.
         /// </summary>
         private unsafe void plt_gui_run_end()
         {
             __cfg_params cfg_params_t = new __cfg_params();
-            ushort tested = PltGuiStates.active_duts;
+            ushort tested = run_duts;
             int failed = plt_gui_count_duts((ushort)(fail_dut & tested));
 
             stopwatch_t.Stop();
@@ -296,7 +303,7 @@ namespace plt_gui
             {
                 plt_gui_run_start((ushort)(fail_dut & tested), true);
             }
-            else if (conf.mult_runs.enable && conf.mult_runs.curr_run < conf.mult_runs.total_runs)
+            else if (!fail_gu && conf.mult_runs.enable && conf.mult_runs.curr_run < conf.mult_runs.total_runs)
             {
                 conf.mult_runs.curr_run++;
                 MultRunsCurrDataLabel.Text = conf.mult_runs.curr_run.ToString();

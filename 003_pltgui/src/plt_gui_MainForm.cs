@@ -364,7 +364,7 @@ namespace plt_gui
             MultRunsTotalPanel.Location = new Point(2, 33);
             MultRunsTotalPanel.Margin = new Padding(2);
             MultRunsTotalPanel.Name = "MultRunsTotalPanel";
-            MultRunsTotalPanel.Size = new Size(156, 16);
+            MultRunsTotalPanel.Size = new Size(156, 17);
             MultRunsTotalPanel.TabIndex = 201;
             MultRunsTotalLabel.AutoSize = true;
             MultRunsTotalLabel.Dock = DockStyle.Right;
@@ -393,7 +393,7 @@ namespace plt_gui
             MultRunsCurrPanel.Location = new Point(2, 17);
             MultRunsCurrPanel.Margin = new Padding(2);
             MultRunsCurrPanel.Name = "MultRunsCurrPanel";
-            MultRunsCurrPanel.Size = new Size(156, 16);
+            MultRunsCurrPanel.Size = new Size(156, 17);
             MultRunsCurrPanel.TabIndex = 202;
             MultRunsCurrLabel.AutoSize = true;
             MultRunsCurrLabel.Dock = DockStyle.Right;
@@ -529,7 +529,7 @@ namespace plt_gui
             IcPanel.Location = new Point(2, 17);
             IcPanel.Margin = new Padding(2);
             IcPanel.Name = "IcPanel";
-            IcPanel.Size = new Size(156, 16);
+            IcPanel.Size = new Size(156, 17);
             IcPanel.TabIndex = 202;
             IcLabel.Dock = DockStyle.Right;
             IcLabel.Font = new Font("Microsoft Sans Serif", 9.75F);
@@ -569,7 +569,7 @@ namespace plt_gui
             StatsRunsPanel.Location = new Point(2, 81);
             StatsRunsPanel.Margin = new Padding(2);
             StatsRunsPanel.Name = "StatsRunsPanel";
-            StatsRunsPanel.Size = new Size(156, 16);
+            StatsRunsPanel.Size = new Size(156, 17);
             StatsRunsPanel.TabIndex = 200;
             StatsRunsLabel.AutoSize = true;
             StatsRunsLabel.Dock = DockStyle.Right;
@@ -598,7 +598,7 @@ namespace plt_gui
             StatsLeftPanel.Location = new Point(2, 65);
             StatsLeftPanel.Margin = new Padding(2);
             StatsLeftPanel.Name = "StatsLeftPanel";
-            StatsLeftPanel.Size = new Size(156, 16);
+            StatsLeftPanel.Size = new Size(156, 17);
             StatsLeftPanel.TabIndex = 200;
             StatsLeftLabel.AutoSize = true;
             StatsLeftLabel.Dock = DockStyle.Right;
@@ -627,7 +627,7 @@ namespace plt_gui
             StatsTotalPanel.Location = new Point(2, 49);
             StatsTotalPanel.Margin = new Padding(2);
             StatsTotalPanel.Name = "StatsTotalPanel";
-            StatsTotalPanel.Size = new Size(156, 16);
+            StatsTotalPanel.Size = new Size(156, 17);
             StatsTotalPanel.TabIndex = 200;
             StatsTotalLabel.AutoSize = true;
             StatsTotalLabel.Dock = DockStyle.Right;
@@ -656,7 +656,7 @@ namespace plt_gui
             StatsFailPanel.Location = new Point(2, 33);
             StatsFailPanel.Margin = new Padding(2);
             StatsFailPanel.Name = "StatsFailPanel";
-            StatsFailPanel.Size = new Size(156, 16);
+            StatsFailPanel.Size = new Size(156, 17);
             StatsFailPanel.TabIndex = 200;
             StatsFailLabel.AutoSize = true;
             StatsFailLabel.Dock = DockStyle.Right;
@@ -685,7 +685,7 @@ namespace plt_gui
             StatsPassPanel.Location = new Point(2, 17);
             StatsPassPanel.Margin = new Padding(2);
             StatsPassPanel.Name = "StatsPassPanel";
-            StatsPassPanel.Size = new Size(156, 16);
+            StatsPassPanel.Size = new Size(156, 17);
             StatsPassPanel.TabIndex = 200;
             StatsPassLabel.AutoSize = true;
             StatsPassLabel.Dock = DockStyle.Right;

@@ -67,6 +67,8 @@ public class RunTests : PltGuiFixture
         Assert.Equal("80:EA:CA:00:00:04", form.BdANextLabel.Text);
         Assert.Contains("next=\"80:EA:CA:00:00:04\"", File.ReadAllText(Xml));
         Assert.Contains("<statistics pass=\"4\" fail=\"0\" runs=\"1\" />", File.ReadAllText(Xml));
+        Assert.Contains("<ic>DA14705</ic>", File.ReadAllText(Xml));
+        Assert.Contains("file=\"plt_gui_debug.log\"", File.ReadAllText(Xml));
         Assert.Equal(form.ProgressBar.Maximum, form.ProgressBar.Value);
         Assert.True(form.StartButton.Visible);
         Assert.False(form.stopwatch_t.IsRunning);
@@ -141,11 +143,14 @@ public class RunTests : PltGuiFixture
         Assert.Equal(new[] { "PASS", "PASS", "PASS", "FAIL" }, Results(form.dutGrid));
         Assert.Equal("", form.dutGrid.Rows[0].Cells[1].Value);
 
+        // a failed GU check ends the run: no DUT step runs or is counted, the run is saved
         Environment.SetEnvironmentVariable("PLT_GU_PORT", "COM5");
-        Assert.Equal(new[] { "GU check" }, Tick2(true, false, false, false));
+        Assert.Equal(new[] { "GU check" }, Tick2(true, false, false, true));
         Assert.Equal("FAIL", Results(form.guGrid)[0]);
         Assert.True(plt_gui_MainForm.fail_gu);
+        Assert.Equal(new[] { "", "", "", "" }, Results(form.dutGrid));
         Assert.Equal("80:EA:CA:00:00:00", form.BdANextLabel.Text);
+        Assert.Contains("<statistics pass=\"7\" fail=\"1\" runs=\"3\" />", File.ReadAllText(Xml));
     }
 
     [Fact]
@@ -166,6 +171,7 @@ public class RunTests : PltGuiFixture
         var steps = Start();
         Assert.Empty(steps);
         Assert.Equal(2u, form.conf.stats_runs);
+        Assert.Equal(0u, form.conf.stats_pass + form.conf.stats_fail);
     }
 
     [Fact]
@@ -189,6 +195,11 @@ public class RunTests : PltGuiFixture
         Assert.Equal("3", form.MultRunsCurrDataLabel.Text);
         Assert.Equal(3u, form.conf.stats_runs);
         Assert.Equal("80:EA:CA:00:00:0C", form.BdANextLabel.Text);
+
+        Environment.SetEnvironmentVariable("PLT_GU_PORT", "NONE");
+        Assert.Single(Start());
+        Assert.Equal("1", form.MultRunsCurrDataLabel.Text);
+        Assert.Equal(4u, form.conf.stats_runs);
     }
 
     [Fact]
