@@ -284,15 +284,14 @@ namespace plt_gui
         private unsafe void plt_gui_run_end()
         {
             __cfg_params cfg_params_t = new __cfg_params();
-            ushort tested = run_duts;
-            int failed = plt_gui_count_duts((ushort)(fail_dut & tested));
+            int failed = plt_gui_count_duts(fail_dut);
 
             stopwatch_t.Stop();
             MainTimer.Stop();
             Timer_Tick(null, null);
             states.p.plt_gui_pltd_close();
             conf.stats_fail += (uint)failed;
-            conf.stats_pass += (uint)(plt_gui_count_duts(tested) - failed);
+            conf.stats_pass += (uint)(plt_gui_count_duts(run_duts) - failed);
             conf.stats_runs++;
             conf.to_params(&cfg_params_t);
             states.cf.plt_gui_cfg_save(conf.xml_path, &cfg_params_t);
@@ -301,7 +300,7 @@ namespace plt_gui
             if (conf.retest_failed && !run_retest && failed != 0
                 && (!conf.retest_failed_ask || MessageBox.Show("Retest the failed DUTs?", "CalveZa Production Line Tool", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
-                plt_gui_run_start((ushort)(fail_dut & tested), true);
+                plt_gui_run_start(fail_dut, true);
             }
             else if (!fail_gu && conf.mult_runs.enable && conf.mult_runs.curr_run < conf.mult_runs.total_runs)
             {
