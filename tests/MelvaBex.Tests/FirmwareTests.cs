@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using ftdi_ops;
@@ -92,6 +93,13 @@ public class FirmwareTests : WizardFixture
         Assert.Contains("wrong filetype", shown.Last());
         Assert.False(Find<Button>(form, "NewFwBurnButton").Enabled);
         Assert.Equal(string.Empty, form.conf.NewFwPath);
+
+        string hex = Image("fw.hex", "x");
+        BurnPage(hex);
+        var cancelled = Answering(() => Find<Button>(form, "NewFwBrowseButton").PerformClick(), d => d.Text == "Error" ? Press(d, "OK") : Press(d, "Cancel"));
+        Assert.DoesNotContain(cancelled, t => t.StartsWith("Error"));
+        Assert.Equal(hex, form.conf.NewFwPath);
+        Assert.True(Find<Button>(form, "NewFwBurnButton").Enabled);
     }
 
     [Fact]
@@ -142,6 +150,10 @@ public class FirmwareTests : WizardFixture
         Assert.True(Next.Enabled);
         Assert.Equal("burnt image", File.ReadAllText(Environment.GetEnvironmentVariable("PLT_GU_FLASH")));
 
+        var cancelled = Answering(() => Find<Button>(form, "NewFwFilePathButton").PerformClick(), d => d.Text == "Error" ? Press(d, "OK") : Press(d, "Cancel"));
+        Assert.DoesNotContain(cancelled, t => t.StartsWith("Error"));
+        Assert.Equal(fw, Find<TextBox>(form, "NewFwFilePathTextbox").Text);
+
         form.conf.GUCOM = 3;
         var shown = Answering(() => Find<Button>(form, "NewFwLoadButton").PerformClick(), d => Press(d, "OK"));
         Assert.Contains("Could not load the firmware", shown.Single());
@@ -163,6 +175,14 @@ public class FirmwareTests : WizardFixture
             File.WriteAllText(Environment.GetEnvironmentVariable("PLT_GU_FLASH"), "image");
             Assert.Equal(_sys_ret_code.SYS_RET_OK, p._pdll_read_fw_versions(4));
             Assert.Equal(Versions(File.ReadAllBytes(Environment.GetEnvironmentVariable("PLT_GU_FLASH")))[1], new string(versions.ble_ver));
+
+            // the GU goes silent: its stage fails when the wait ends, not on the last run's result
+            P_DLL._PDLLCallBackDelegate silent = (port, status, stats) => { };
+            var device = new __pdll_device { com_port = 4, callback = Marshal.GetFunctionPointerForDelegate(silent) };
+            _pdll_proc_opts* stages = stackalloc _pdll_proc_opts[4];
+            stages[0] = new _pdll_proc_opts { state = __pdll_test_id.PDLL_TEST_FW_VERSION, op_timeout = 200, test_result_ok = __PDLL_RETURN_CODES.PDLL_RET_FW_VER_OK };
+            Assert.Equal(_sys_ret_code.SYS_RET_ERROR, p.runStates(stages, &device));
+            GC.KeepAlive(silent);
         }
     }
 
@@ -199,6 +219,15 @@ public class FirmwareTests : WizardFixture
             Assert.Equal("old", File.ReadAllText(flash));
             Assert.Equal(_sys_ret_code.SYS_RET_OK, u._udll_load_fw(Image("c.hex", new string('x', 10000)), 4, true, true));
             Assert.Equal(10000, new FileInfo(flash).Length);
+
+            // the GU goes silent: its stage fails when the wait ends, not on the last run's result
+            U_DLL._UDLLCallBackDelegate silent = (port, status, data, length) => { };
+            var prog = new __udll_params { com_port = 4, callback = Marshal.GetFunctionPointerForDelegate(silent) };
+            _udll_proc_opts* stages = stackalloc _udll_proc_opts[2];
+            stages[1] = new _udll_proc_opts { execute = 1, op_timeout = 200, dut_res_ok = __UDLL_RETURN_CODES.UDLL_RET_PROG_OK };
+            u._udll_init();
+            Assert.Equal(_sys_ret_code.SYS_RET_ERROR, u.runStates(stages, &prog, null));
+            GC.KeepAlive(silent);
         }
     }
 

@@ -9,10 +9,11 @@ namespace LandaVex
     {
         private void NewFwBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog file = new OpenFileDialog();
+            using OpenFileDialog file = new OpenFileDialog();
             file.Title = "Select the firmware file";
             file.DefaultExt = "txt";
-            file.ShowDialog();
+            if (file.ShowDialog() != DialogResult.OK)
+                return;
 
             if (!StateNewSWVerUserControl.CheckFwFileType(file.FileName))
             {

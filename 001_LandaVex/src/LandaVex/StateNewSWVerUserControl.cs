@@ -96,10 +96,11 @@ namespace LandaVex
         #region BUTTON CLICK HANDLERS
         private void NewFwFilePathButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog file = new OpenFileDialog();
+            using OpenFileDialog file = new OpenFileDialog();
             file.Title = "Select the firmware file";
             file.DefaultExt = "txt";
-            file.ShowDialog();
+            if (file.ShowDialog() != DialogResult.OK)
+                return;
 
             if (!CheckFwFileType(file.FileName))
             {

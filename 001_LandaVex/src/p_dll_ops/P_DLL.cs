@@ -153,9 +153,12 @@ namespace p_dll_ops
 
                 if (pdll_proc_opts->state != 0)
                 {
-                    // The wait result is ignored, so a timeout looks the same as a signal. The
-                    // check below decides on whatever curr_dut_res holds when the wait ends.
-                    Module1.WaitForSingleObject(clbk_event_rd, (uint)pdll_proc_opts->op_timeout); // Wait here to be released by the callback function
+                    // A stage that the callback does not release in time fails
+                    if (Module1.WaitForSingleObject(clbk_event_rd, (uint)pdll_proc_opts->op_timeout) != Module1.WAIT_OBJECT_0) // Wait here to be released by the callback function
+                    {
+                        ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
+                        return ret_code;
+                    }
 
                     if (_pdll_check_dut_res(pdll_proc_opts->test_result_ok, pdll_proc_opts->test_result_error) != 0)
                     {

@@ -194,9 +194,13 @@ namespace u_dll_ops
 
                 if (execute != 0)
                 {
-                    // The wait result is ignored. A timeout is only caught by the result check
-                    // below.
-                    Module1.WaitForSingleObject(clbk_event_rd, (uint)udll_proc_opts->op_timeout); // Wait here to be released by the callback function
+                    // A stage that the callback does not release in time fails
+                    if (Module1.WaitForSingleObject(clbk_event_rd, (uint)udll_proc_opts->op_timeout) != Module1.WAIT_OBJECT_0) // Wait here to be released by the callback function
+                    {
+                        ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
+
+                        return ret_code;
+                    }
 
                     if (_udll_check_dut_res(udll_proc_opts->dut_res_ok, udll_proc_opts->dut_res_error) != 0)
                     {

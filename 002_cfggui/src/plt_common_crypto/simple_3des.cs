@@ -53,7 +53,6 @@ namespace plt_common_crypto
         {
 
             MemoryStream ms = null;
-            CryptoStream encStream = null;
 
             // convert from a text string to a byte array
             byte[] plaintextbytearray = System.Text.Encoding.Unicode.GetBytes(plaintext);
@@ -64,9 +63,10 @@ namespace plt_common_crypto
 
             ms = new MemoryStream();
 
-            // create a write-only cryptostream
+            // create a write-only cryptostream; disposing it closes the memory stream too
 
-            encStream = new CryptoStream(ms, TripleDes.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
+            using ICryptoTransform encryptor = TripleDes.CreateEncryptor();
+            using CryptoStream encStream = new CryptoStream(ms, encryptor, System.Security.Cryptography.CryptoStreamMode.Write);
 
             // write data to the memory stream
 

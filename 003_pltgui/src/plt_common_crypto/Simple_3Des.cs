@@ -39,7 +39,8 @@ namespace plt_common_crypto
         {
             byte[] plaintextBytes = Encoding.Unicode.GetBytes(plaintext);
             MemoryStream ms = new MemoryStream();
-            CryptoStream encStream = new CryptoStream(ms, TripleDes.CreateEncryptor(), CryptoStreamMode.Write);
+            using ICryptoTransform encryptor = TripleDes.CreateEncryptor();
+            using CryptoStream encStream = new CryptoStream(ms, encryptor, CryptoStreamMode.Write);   // closes ms too
             encStream.Write(plaintextBytes, 0, plaintextBytes.Length);
             encStream.FlushFinalBlock();
 
