@@ -11,7 +11,7 @@ namespace LandaVex
         private bool FwVerMatch;
         private System.Windows.Forms.TextBox NewFwFilePathTextbox;
         private System.Windows.Forms.Button NewFwBurnButton;
-        private System.Windows.Forms.GroupBox StateHWVerGroupbox;
+        private System.Windows.Forms.GroupBox StateBurnSPIGroupbox;
         private System.Windows.Forms.Button NewFwBrowseButton;
         private System.Windows.Forms.Label FwBurnStatusLabel;
         private System.Windows.Forms.Label NewFwBleVerValLabel;
@@ -57,14 +57,13 @@ namespace LandaVex
             }
         }
 
-        private void fh()
+        private void CleanupResources()
         {
             resx._StatusValStripLabel.Visible = false;
             resx._StatusValStripProgressBar.Visible = false;
-            System.ComponentModel.IContainer components_f = this.components;
-            if ((components_f != null))
+            if (components != null)
             {
-                components_f.Dispose();
+                components.Dispose();
             }
         }
 
@@ -111,14 +110,14 @@ namespace LandaVex
             this.NewFwBleVerLabel = new System.Windows.Forms.Label();
             this.NewFwAppVerLabel = new System.Windows.Forms.Label();
             this.FwBurnStatusPicturebox = new System.Windows.Forms.PictureBox();
-            this.StateHWVerGroupbox = new System.Windows.Forms.GroupBox();
+            this.StateBurnSPIGroupbox = new System.Windows.Forms.GroupBox();
             this.NewFwBleVerValLabel = new System.Windows.Forms.Label();
             this.NewFwAppVerValLabel = new System.Windows.Forms.Label();
             this.FwBurnStatusLabel = new System.Windows.Forms.Label();
             this.NewFwBrowseButton = new System.Windows.Forms.Button();
             this.Tooltip = new System.Windows.Forms.ToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.FwBurnStatusPicturebox)).BeginInit();
-            this.StateHWVerGroupbox.SuspendLayout();
+            this.StateBurnSPIGroupbox.SuspendLayout();
             this.SuspendLayout();
             // 
             // NewFwBurnButton
@@ -185,27 +184,27 @@ namespace LandaVex
             this.FwBurnStatusPicturebox.TabStop = false;
             this.FwBurnStatusPicturebox.Visible = false;
             // 
-            // StateHWVerGroupbox
+            // StateBurnSPIGroupbox
             // 
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwBleVerValLabel);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwAppVerValLabel);
-            this.StateHWVerGroupbox.Controls.Add(this.FwBurnStatusLabel);
-            this.StateHWVerGroupbox.Controls.Add(this.FwBurnStatusPicturebox);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwBrowseButton);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwBurnButton);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwBleVerLabel);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwFilePathTextbox);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwAppVerLabel);
-            this.StateHWVerGroupbox.Controls.Add(this.NewFwFilePathLabel);
-            this.StateHWVerGroupbox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.StateHWVerGroupbox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
-            this.StateHWVerGroupbox.Location = new System.Drawing.Point(10, 10);
-            this.StateHWVerGroupbox.Name = "StateHWVerGroupbox";
-            this.StateHWVerGroupbox.Padding = new System.Windows.Forms.Padding(3, 5, 3, 3);
-            this.StateHWVerGroupbox.Size = new System.Drawing.Size(480, 370);
-            this.StateHWVerGroupbox.TabIndex = 1;
-            this.StateHWVerGroupbox.TabStop = false;
-            this.StateHWVerGroupbox.Text = "Burn Firmware";
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwBleVerValLabel);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwAppVerValLabel);
+            this.StateBurnSPIGroupbox.Controls.Add(this.FwBurnStatusLabel);
+            this.StateBurnSPIGroupbox.Controls.Add(this.FwBurnStatusPicturebox);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwBrowseButton);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwBurnButton);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwBleVerLabel);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwFilePathTextbox);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwAppVerLabel);
+            this.StateBurnSPIGroupbox.Controls.Add(this.NewFwFilePathLabel);
+            this.StateBurnSPIGroupbox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.StateBurnSPIGroupbox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+            this.StateBurnSPIGroupbox.Location = new System.Drawing.Point(10, 10);
+            this.StateBurnSPIGroupbox.Name = "StateBurnSPIGroupbox";
+            this.StateBurnSPIGroupbox.Padding = new System.Windows.Forms.Padding(3, 5, 3, 3);
+            this.StateBurnSPIGroupbox.Size = new System.Drawing.Size(480, 370);
+            this.StateBurnSPIGroupbox.TabIndex = 1;
+            this.StateBurnSPIGroupbox.TabStop = false;
+            this.StateBurnSPIGroupbox.Text = "Burn Firmware";
             // 
             // NewFwBleVerValLabel
             // 
@@ -259,25 +258,25 @@ namespace LandaVex
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.StateHWVerGroupbox);
+            this.Controls.Add(this.StateBurnSPIGroupbox);
             this.Name = "StateBurnSPIUserControl";
             this.Padding = new System.Windows.Forms.Padding(10, 10, 10, 80);
             this.Size = new System.Drawing.Size(500, 460);
             ((System.ComponentModel.ISupportInitialize)(this.FwBurnStatusPicturebox)).EndInit();
-            this.StateHWVerGroupbox.ResumeLayout(false);
-            this.StateHWVerGroupbox.PerformLayout();
+            this.StateBurnSPIGroupbox.ResumeLayout(false);
+            this.StateBurnSPIGroupbox.PerformLayout();
             this.ResumeLayout(false);
 
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if(A_0)
+            if (disposing)
             {
                 try
                 {
-                    fh();
+                    CleanupResources();
                     return;
                 }
                 finally{

@@ -43,18 +43,17 @@ namespace LandaVex
 
 		private System.ComponentModel.IContainer components;
 
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
 					this.resx._StatusValStripLabel.Visible = false;
 					this.resx._StatusValStripProgressBar.Visible = false;
-					IContainer iContainer = this.components;
-					if (iContainer != null)
+					if (this.components != null)
 					{
-						iContainer.Dispose();
+						this.components.Dispose();
 					}
 				}
 				finally
@@ -280,22 +279,20 @@ namespace LandaVex
 
 		}
 
-		public void GU_fw_ComRefreshButton_Click(object A_0, EventArgs A_1)
+		public void GU_fw_ComRefreshButton_Click(object sender, EventArgs e)
 		{
 			this.mds_t._DisableMouseClicks();
 			this.GUCOMGfxUpdate(MelvaBex._sys_ret_code.NONE, MelvaBex._sys_ret_code.NONE);
-			Color controlLight = SystemColors.ControlLight;
 			this.GUComAutoFindButton.ForeColor = SystemColors.ControlText;
-			this.GUComAutoFindButton.BackColor = controlLight;
+			this.GUComAutoFindButton.BackColor = SystemColors.ControlLight;
 			this.PortAvailPicturebox.Image = null;
 			Application.DoEvents();
-			Color controlText = SystemColors.ControlText;
-			this.GUComAutoFindButton.ForeColor = controlText;
-			Module1.cw(ref this.GUComSetCombobox);
+			this.GUComAutoFindButton.ForeColor = SystemColors.ControlText;
+			Module1.com_ports_to_combobox(ref this.GUComSetCombobox);
 			this.mds_t._EnableMouseClicks();
 		}
 
-		public void GUComSetCombobox_SelectedIndexChanged(object A_0, EventArgs A_1)
+		public void GUComSetCombobox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (!this.UCLoading)
 			{
@@ -303,9 +300,8 @@ namespace LandaVex
 				if (base.Enabled)
 				{
 					this.GUCOMGfxUpdate(MelvaBex._sys_ret_code.SUCCESS, MelvaBex._sys_ret_code.NONE);
-					Color controlLight = SystemColors.ControlLight;
 					this.GUComAutoFindButton.ForeColor = SystemColors.ControlText;
-					this.GUComAutoFindButton.BackColor = controlLight;
+					this.GUComAutoFindButton.BackColor = SystemColors.ControlLight;
 					this.PortAvailPicturebox.Image = null;
 					Application.DoEvents();
 					this.resx._StatusValStripLabel.Visible = false;
@@ -326,8 +322,7 @@ namespace LandaVex
 			{
 			case MelvaBex._sys_ret_code.SUCCESS:
 				{
-					int gUCOM = this.cf.GUCOM;
-					text = "COM" + gUCOM.ToString();
+					text = "COM" + this.cf.GUCOM.ToString();
 					this.resx._GUCOMStripLabel.Enabled = true;
 					this.resx._GUCOMValStripLabel.Enabled = true;
 					break;

@@ -26,7 +26,7 @@ namespace LandaVex
 				// Filling the list changes its selection: that is not the operator's choice.
 				this.UCLoading = true;
 				this.GUComSetCombobox.BindingContext = new BindingContext();
-				Module1.cw(ref this.GUComSetCombobox);
+				Module1.com_ports_to_combobox(ref this.GUComSetCombobox);
 				this.GUComSetCombobox.SelectedItem = "COM" + this.cf.GUCOM.ToString();
 				if (this.GUComSetCombobox.SelectedItem == null)
 				{
@@ -52,7 +52,7 @@ namespace LandaVex
 		/// Finds the GU's port through the PLT DLL and selects it; the Auto button's colour shows
 		/// the result.
 		/// </summary>
-		public unsafe void GU_fw_AutoFindButton_Click(object A_0, EventArgs A_1)
+		public unsafe void GU_fw_AutoFindButton_Click(object sender, EventArgs e)
 		{
 			int gu_com_port = 0;
 			MelvaBex._sys_ret_code ret_code;
@@ -85,7 +85,7 @@ namespace LandaVex
 		/// <summary>
 		/// Checks that the chosen port is available and that the GU answers on it.
 		/// </summary>
-		public unsafe void PortVerifyButton_Click(object A_0, EventArgs A_1)
+		public unsafe void PortVerifyButton_Click(object sender, EventArgs e)
 		{
 			this.mds_t._DisableMouseClicks();
 			MelvaBex._sys_ret_code port_status = this.mds_t._CheckCOMAvail(this.cf.GUCOM);

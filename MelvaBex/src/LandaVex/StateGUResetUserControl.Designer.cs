@@ -19,7 +19,7 @@ namespace LandaVex
 
 		private System.Windows.Forms.RadioButton GUAutoRstRadiobutton;
 
-		private System.Windows.Forms.GroupBox StateHwPrepGroupbox;
+		private System.Windows.Forms.GroupBox StateGUResetGroupbox;
 
 		private System.Windows.Forms.Label MainLabel;
 
@@ -72,16 +72,15 @@ namespace LandaVex
 			}
 		}
 
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
-					IContainer iContainer = this.components;
-					if (iContainer != null)
+					if (this.components != null)
 					{
-						iContainer.Dispose();
+						this.components.Dispose();
 					}
 				}
 				finally
@@ -95,7 +94,7 @@ namespace LandaVex
 			}
 		}
 
-		public void GURstRadiobutton_CheckedChanged(object A_0, EventArgs A_1)
+		public void GURstRadiobutton_CheckedChanged(object sender, EventArgs e)
 		{
 			this.resx._AutoRst = this.GUAutoRstRadiobutton.Checked;
 		}
@@ -103,7 +102,7 @@ namespace LandaVex
         private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.StateHwPrepGroupbox = new System.Windows.Forms.GroupBox();
+            this.StateGUResetGroupbox = new System.Windows.Forms.GroupBox();
             this.PLTGuRstPictureBox = new System.Windows.Forms.PictureBox();
             this.GURstModePanel = new System.Windows.Forms.Panel();
             this.GUManualRstRadiobutton = new System.Windows.Forms.RadioButton();
@@ -111,26 +110,26 @@ namespace LandaVex
             this.MainLabel = new System.Windows.Forms.Label();
             this.SecondLabel = new System.Windows.Forms.Label();
             this.Tooltip = new System.Windows.Forms.ToolTip(this.components);
-            this.StateHwPrepGroupbox.SuspendLayout();
+            this.StateGUResetGroupbox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PLTGuRstPictureBox)).BeginInit();
             this.GURstModePanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // StateHwPrepGroupbox
+            // StateGUResetGroupbox
             // 
-            this.StateHwPrepGroupbox.Controls.Add(this.PLTGuRstPictureBox);
-            this.StateHwPrepGroupbox.Controls.Add(this.GURstModePanel);
-            this.StateHwPrepGroupbox.Controls.Add(this.MainLabel);
-            this.StateHwPrepGroupbox.Controls.Add(this.SecondLabel);
-            this.StateHwPrepGroupbox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.StateHwPrepGroupbox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
-            this.StateHwPrepGroupbox.Location = new System.Drawing.Point(10, 10);
-            this.StateHwPrepGroupbox.Name = "StateHwPrepGroupbox";
-            this.StateHwPrepGroupbox.Padding = new System.Windows.Forms.Padding(3, 5, 3, 3);
-            this.StateHwPrepGroupbox.Size = new System.Drawing.Size(480, 370);
-            this.StateHwPrepGroupbox.TabIndex = 1;
-            this.StateHwPrepGroupbox.TabStop = false;
-            this.StateHwPrepGroupbox.Text = "Golden Unit Reset";
+            this.StateGUResetGroupbox.Controls.Add(this.PLTGuRstPictureBox);
+            this.StateGUResetGroupbox.Controls.Add(this.GURstModePanel);
+            this.StateGUResetGroupbox.Controls.Add(this.MainLabel);
+            this.StateGUResetGroupbox.Controls.Add(this.SecondLabel);
+            this.StateGUResetGroupbox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.StateGUResetGroupbox.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+            this.StateGUResetGroupbox.Location = new System.Drawing.Point(10, 10);
+            this.StateGUResetGroupbox.Name = "StateGUResetGroupbox";
+            this.StateGUResetGroupbox.Padding = new System.Windows.Forms.Padding(3, 5, 3, 3);
+            this.StateGUResetGroupbox.Size = new System.Drawing.Size(480, 370);
+            this.StateGUResetGroupbox.TabIndex = 1;
+            this.StateGUResetGroupbox.TabStop = false;
+            this.StateGUResetGroupbox.Text = "Golden Unit Reset";
             // 
             // PLTGuRstPictureBox
             // 
@@ -220,12 +219,12 @@ namespace LandaVex
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.StateHwPrepGroupbox);
+            this.Controls.Add(this.StateGUResetGroupbox);
             this.Name = "StateGUResetUserControl";
             this.Padding = new System.Windows.Forms.Padding(10, 10, 10, 80);
             this.Size = new System.Drawing.Size(500, 460);
-            this.StateHwPrepGroupbox.ResumeLayout(false);
-            this.StateHwPrepGroupbox.PerformLayout();
+            this.StateGUResetGroupbox.ResumeLayout(false);
+            this.StateGUResetGroupbox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PLTGuRstPictureBox)).EndInit();
             this.GURstModePanel.ResumeLayout(false);
             this.GURstModePanel.PerformLayout();

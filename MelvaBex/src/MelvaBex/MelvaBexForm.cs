@@ -400,18 +400,12 @@ namespace MelvaBex
 		/// </summary>
 		private unsafe void AssignMethods()
 		{
-			VoidCallback EnableMouseClicks = new VoidCallback(MelvaBexForm.EnableMouseClicks);
-			VoidCallback DisableMouseClicks = new VoidCallback(MelvaBexForm.DisableMouseClicks);
-			_string_to_char_Callback _string_to_char_Callback = new _string_to_char_Callback(Module1.string_to_char);
-			_char_to_string_Callback _char_to_string_Callback = new _char_to_string_Callback(Module1.char_to_string);
-			_print_sys_error_Callback _print_sys_error_Callback = new _print_sys_error_Callback(Module1.print_sys_error);
-			_CheckCOMAvail_Callback _CheckCOMAvail_Callback = new _CheckCOMAvail_Callback(Module1.CheckCOMAvail);
-			this.methods_t._EnableMouseClicks = EnableMouseClicks;
-			this.methods_t._DisableMouseClicks = DisableMouseClicks;
-			this.methods_t._string_to_char = _string_to_char_Callback;
-			this.methods_t._char_to_string = _char_to_string_Callback;
-			this.methods_t._print_sys_error = _print_sys_error_Callback;
-			this.methods_t._CheckCOMAvail = _CheckCOMAvail_Callback;
+			this.methods_t._EnableMouseClicks = new VoidCallback(MelvaBexForm.EnableMouseClicks);
+			this.methods_t._DisableMouseClicks = new VoidCallback(MelvaBexForm.DisableMouseClicks);
+			this.methods_t._string_to_char = new _string_to_char_Callback(Module1.string_to_char);
+			this.methods_t._char_to_string = new _char_to_string_Callback(Module1.char_to_string);
+			this.methods_t._print_sys_error = new _print_sys_error_Callback(Module1.print_sys_error);
+			this.methods_t._CheckCOMAvail = new _CheckCOMAvail_Callback(Module1.CheckCOMAvail);
 			this.methods_t.getFwUpGUIVersion = new StringCallback(MelvaBexForm.getFwUpGUIVersion);
 			this.methods_t.getPlttesterDLLVersion = new StringCallback(MelvaBexForm.getPlttesterDLLVersion);
 			this.methods_t.getPDLLVersion = new StringCallback(MelvaBexForm.getPDLLVersion);
@@ -517,10 +511,9 @@ namespace MelvaBex
 		/// </summary>
 		private static void EnableMouseClicks()
 		{
-			MelvaBexForm.MouseClickMessageFilter mouseClickMessageFilter = MelvaBexForm.mf.Filter;
-			if (mouseClickMessageFilter != null)
+			if (MelvaBexForm.mf.Filter != null)
 			{
-				Application.RemoveMessageFilter(mouseClickMessageFilter);
+				Application.RemoveMessageFilter(MelvaBexForm.mf.Filter);
 				if (MelvaBexForm.DBG_tmp_str != null)
 				{
 					// Clearing the string drops the log of skipped clicks from the last blocked

@@ -50,7 +50,7 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Fills the combobox with the COM port names as its data source.</summary>
-    public static void cw(ref ComboBox cmbbx_t)
+    public static void com_ports_to_combobox(ref ComboBox cmbbx_t)
     {
         cmbbx_t.DataSource = SerialPort.GetPortNames();
     }

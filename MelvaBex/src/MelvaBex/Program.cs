@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace MelvaBex
 {
 /// <summary>
-/// Results of the wizard's operations. Success is 0: the DLL wrappers start from 0 and callers
-/// test the result for != 0.
+/// Results of the wizard's operations. Success is 0: the DLL wrappers start from SYS_RET_OK and
+/// callers test the result for != SYS_RET_OK.
 /// </summary>
 public enum _sys_ret_code
     {

@@ -55,8 +55,7 @@ namespace p_dll_ops
 
         public MelvaBex._sys_ret_code _pdll_init()
         {
-            // Starts at 0, which callers take as success because they test the result for != 0.
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (Module1.pdll_init() != 0)
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -66,7 +65,7 @@ namespace p_dll_ops
 
         public unsafe MelvaBex._sys_ret_code _pdll_set_device_params(__pdll_device* pdll_device_t)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (pdll_device_t == null)
             {
@@ -90,7 +89,7 @@ namespace p_dll_ops
 
         public MelvaBex._sys_ret_code _pdll_perform_test(__pdll_test_id test_id)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (Module1.pdll_perform_test(test_id) != 0)
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -104,7 +103,7 @@ namespace p_dll_ops
         /// </summary>
         public unsafe MelvaBex._sys_ret_code runStates(_pdll_proc_opts *pdll_proc_opts_t, __pdll_device *pdll_device_t)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             // parameters cant be NULL
             if (pdll_proc_opts_t == null)
@@ -132,13 +131,13 @@ namespace p_dll_ops
             }
 
             // set params is the 1st step in p_dll process
-            if (_pdll_set_device_params(pdll_device_t) != 0)
+            if (_pdll_set_device_params(pdll_device_t) != MelvaBex._sys_ret_code.SYS_RET_OK)
             {
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                 return ret_code;
             }
 
-            if (Module1.pdll_perform_test(*(__pdll_test_id *)pdll_proc_opts_t) != 0)
+            if (Module1.pdll_perform_test(pdll_proc_opts_t->state) != 0)
             {
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                 return ret_code;
@@ -151,7 +150,7 @@ namespace p_dll_ops
                 // caller's entry j.
                 _pdll_proc_opts *pdll_proc_opts = &pdll_proc_opts_t[j];
 
-                if (pdll_proc_opts->state != 0)
+                if (pdll_proc_opts->state != __pdll_test_id.PDLL_TEST_NONE)
                 {
                     // A stage that the callback does not release in time fails
                     if (Module1.WaitForSingleObject(clbk_event_rd, (uint)pdll_proc_opts->op_timeout) != Module1.WAIT_OBJECT_0) // Wait here to be released by the callback function
@@ -160,7 +159,7 @@ namespace p_dll_ops
                         return ret_code;
                     }
 
-                    if (_pdll_check_dut_res(pdll_proc_opts->test_result_ok, pdll_proc_opts->test_result_error) != 0)
+                    if (_pdll_check_dut_res(pdll_proc_opts->test_result_ok, pdll_proc_opts->test_result_error) != MelvaBex._sys_ret_code.SYS_RET_OK)
                     {
                         ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                         return ret_code;
@@ -210,7 +209,7 @@ namespace p_dll_ops
             pdll_device_t.callback = Marshal.GetFunctionPointerForDelegate((_PDLLCallBackDelegate)pdll_ch.Target);
             pdll_device_t.fw_versions = pdll_fw_versions;
 
-            if (_pdll_init() != 0 || _reset_event_handlers() != 0)
+            if (_pdll_init() != MelvaBex._sys_ret_code.SYS_RET_OK || _reset_event_handlers() != MelvaBex._sys_ret_code.SYS_RET_OK)
                 return MelvaBex._sys_ret_code.SYS_RET_ERROR;
 
             return runStates(pdll_proc_opts_t, &pdll_device_t);
@@ -291,7 +290,7 @@ namespace p_dll_ops
         {
             __PDLL_RETURN_CODES new_dut_res = dut_res_ok;
 
-            MelvaBex._sys_ret_code sys_ret_code = 0;
+            MelvaBex._sys_ret_code sys_ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
 
             if (dut_res_ok != curr_dut_res)

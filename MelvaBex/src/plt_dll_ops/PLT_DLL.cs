@@ -31,16 +31,10 @@ namespace plt_dll_ops
 		public _sys_ret_code _pltd_init()
 		{
 			_sys_ret_code result = _sys_ret_code.SYS_CONFIG_SUCCESS;
-			_sys_ret_code result2;
-			if (Module1.pltd_init() == 0)
+			if (Module1.pltd_init() != 0)
 			{
-				result2 = result;
+				result = _sys_ret_code.SYS_CONFIG_ERROR;
 			}
-			else
-			{
-				result2 = _sys_ret_code.SYS_CONFIG_ERROR;
-			}
-			result = result2;
 			return result;
 		}
 
@@ -70,17 +64,11 @@ namespace plt_dll_ops
 				}), "Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Module1.exit(1);
 			}
-			_sys_ret_code result2;
 			// On success the native call writes the found port number through gu_com_port.
-			if (Module1.pltd_gu_com_find(gu_com_port) == 0)
+			if (Module1.pltd_gu_com_find(gu_com_port) != 0)
 			{
-				result2 = result;
+				result = _sys_ret_code.SYS_CONFIG_ERROR;
 			}
-			else
-			{
-				result2 = _sys_ret_code.SYS_CONFIG_ERROR;
-			}
-			result = result2;
 			return result;
 		}
 
@@ -102,32 +90,20 @@ namespace plt_dll_ops
 				}), "Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Module1.exit(1);
 			}
-			_sys_ret_code result2;
-			if (Module1.pltd_set_general_params(pltd_general_params_t) == 0)
+			if (Module1.pltd_set_general_params(pltd_general_params_t) != 0)
 			{
-				result2 = result;
+				result = _sys_ret_code.SYS_CONFIG_ERROR;
 			}
-			else
-			{
-				result2 = _sys_ret_code.SYS_CONFIG_ERROR;
-			}
-			result = result2;
 			return result;
 		}
 
 		public _sys_ret_code _pltd_GU_check_LED()
 		{
 			_sys_ret_code result = _sys_ret_code.SYS_CONFIG_SUCCESS;
-			_sys_ret_code result2;
-			if (Module1.pltd_gu_check_led() == 0)
+			if (Module1.pltd_gu_check_led() != 0)
 			{
-				result2 = result;
+				result = _sys_ret_code.SYS_CONFIG_ERROR;
 			}
-			else
-			{
-				result2 = _sys_ret_code.SYS_CONFIG_ERROR;
-			}
-			result = result2;
 			return result;
 		}
 
@@ -140,16 +116,10 @@ namespace plt_dll_ops
 			_sys_ret_code result = _sys_ret_code.SYS_CONFIG_SUCCESS;
 			__pltd_versions* ptr = Module1.pltd_get_versions();
 			*pltd_versions_t = ptr;
-			_sys_ret_code result2;
-			if (ptr != null)
+			if (ptr == null)
 			{
-				result2 = result;
+				result = _sys_ret_code.SYS_CONFIG_ERROR;
 			}
-			else
-			{
-				result2 = _sys_ret_code.SYS_CONFIG_ERROR;
-			}
-			result = result2;
 			return result;
 		}
 	}

@@ -46,7 +46,7 @@ namespace u_dll_ops
         {
         }
 
-        ushort spi_chunck_size = 0x0F78;
+        ushort spi_chunk_size = 0x0F78;
 
         public unsafe U_DLL(__udll_fw_versions* udll_fw_versions_t)
         {
@@ -57,7 +57,7 @@ namespace u_dll_ops
 
         public MelvaBex._sys_ret_code _udll_init()
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (Module1.udll_init() != 0)
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -67,7 +67,7 @@ namespace u_dll_ops
 
         public unsafe MelvaBex._sys_ret_code _udll_set_prog_params(__udll_params* udll_params_t)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (udll_params_t == null)
             {
@@ -92,7 +92,7 @@ namespace u_dll_ops
 
         public unsafe MelvaBex._sys_ret_code _udll_set_device_params(__udll_dev_params* device_params_t)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (device_params_t == null)
             {
@@ -114,7 +114,7 @@ namespace u_dll_ops
 
         public MelvaBex._sys_ret_code _udll_start_prog()
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (Module1.udll_start_prog() != 0)
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -124,7 +124,7 @@ namespace u_dll_ops
 
         public MelvaBex._sys_ret_code _udll_close()
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             if (Module1.udll_close() != 0)
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -138,7 +138,7 @@ namespace u_dll_ops
         /// </summary>
         public unsafe MelvaBex._sys_ret_code runStates(_udll_proc_opts* udll_proc_opts_t, __udll_params* udll_params_t, __udll_dev_params* udll_device_params_t)
         {
-            MelvaBex._sys_ret_code ret_code = 0;
+            MelvaBex._sys_ret_code ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
             // parameters cant be NULL
             if (udll_proc_opts_t == null)
@@ -165,7 +165,7 @@ namespace u_dll_ops
                 Module1.exit(1);
             }
 
-            if (_udll_set_prog_params(udll_params_t) != 0)
+            if (_udll_set_prog_params(udll_params_t) != MelvaBex._sys_ret_code.SYS_RET_OK)
             {
                 ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                 return ret_code;
@@ -174,7 +174,7 @@ namespace u_dll_ops
 
             // Device params are optional here. Null skips the call instead of ending the process.
             if (udll_device_params_t != null)
-                if (_udll_set_device_params(udll_device_params_t) != 0)
+                if (_udll_set_device_params(udll_device_params_t) != MelvaBex._sys_ret_code.SYS_RET_OK)
                 {
                     ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
                     return ret_code;
@@ -190,9 +190,8 @@ namespace u_dll_ops
             for (byte j = 0; j < 2; j++)
             {
                 _udll_proc_opts* udll_proc_opts = &udll_proc_opts_t[j];
-                byte execute = (*udll_proc_opts).execute;
 
-                if (execute != 0)
+                if (udll_proc_opts->execute != 0)
                 {
                     // A stage that the callback does not release in time fails
                     if (Module1.WaitForSingleObject(clbk_event_rd, (uint)udll_proc_opts->op_timeout) != Module1.WAIT_OBJECT_0) // Wait here to be released by the callback function
@@ -202,7 +201,7 @@ namespace u_dll_ops
                         return ret_code;
                     }
 
-                    if (_udll_check_dut_res(udll_proc_opts->dut_res_ok, udll_proc_opts->dut_res_error) != 0)
+                    if (_udll_check_dut_res(udll_proc_opts->dut_res_ok, udll_proc_opts->dut_res_error) != MelvaBex._sys_ret_code.SYS_RET_OK)
                     {
                         ret_code = MelvaBex._sys_ret_code.SYS_RET_ERROR;
 
@@ -249,13 +248,13 @@ namespace u_dll_ops
 
             udll_params_t.com_port = (uint)com_port;
             udll_params_t.baud_rate = baudRate;
-            udll_params_t.chunk_size = spi_chunck_size;
+            udll_params_t.chunk_size = spi_chunk_size;
             udll_params_t.auto_reset = (byte)(auto_reset ? 1 : 0);
             udll_params_t.callback = Marshal.GetFunctionPointerForDelegate((_UDLLCallBackDelegate)udll_ch.Target);
             Module1.string_to_char(file, udll_params_t.file);
             udll_device_params_t.mem_type = to_spi ? __udll_mem_type.UDLL_MEM_SPI : __udll_mem_type.UDLL_MEM_RAM;
 
-            if (_udll_init() != 0 || _reset_event_handlers() != 0)
+            if (_udll_init() != MelvaBex._sys_ret_code.SYS_RET_OK || _reset_event_handlers() != MelvaBex._sys_ret_code.SYS_RET_OK)
                 return MelvaBex._sys_ret_code.SYS_RET_ERROR;
 
             ret_code = runStates(udll_proc_opts_t, &udll_params_t, &udll_device_params_t);
@@ -280,14 +279,14 @@ namespace u_dll_ops
         public unsafe MelvaBex._sys_ret_code _reset_event_handlers()
 
         {
-            // Holds 500, so each wait below is bounded to 500 ms.
-            uint INFINITE_ = 500;
+            // each wait below, which releases a thread blocked on the old handle, ends after 500 ms
+            uint release_timeout = 500;
 
             if (clbk_event_rd != null)
             {
                 Module1.SetEvent(clbk_event_rd);
 
-                Module1.WaitForSingleObject(clbk_event_rd, INFINITE_);
+                Module1.WaitForSingleObject(clbk_event_rd, release_timeout);
 
                 if (Module1.CloseHandle(clbk_event_rd) == 0)
                     return MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -306,7 +305,7 @@ namespace u_dll_ops
             {
                 Module1.SetEvent(clbk_event_wr);
 
-                Module1.WaitForSingleObject(clbk_event_wr, INFINITE_);
+                Module1.WaitForSingleObject(clbk_event_wr, release_timeout);
 
                 if (Module1.CloseHandle(clbk_event_wr) == 0)
                     return MelvaBex._sys_ret_code.SYS_RET_ERROR;
@@ -333,7 +332,7 @@ namespace u_dll_ops
         {
             __UDLL_RETURN_CODES new_dut_res = dut_res_ok;
 
-            MelvaBex._sys_ret_code sys_ret_code = 0;
+            MelvaBex._sys_ret_code sys_ret_code = MelvaBex._sys_ret_code.SYS_RET_OK;
 
 
             if (dut_res_ok != curr_dut_res)
@@ -371,21 +370,17 @@ namespace u_dll_ops
         /// </summary>
         public uint timeout_calc_size(uint size, uint baud_rate, uint tmo_per_chunk)
         {
-            uint tmp;
-
             // A size that is not a multiple of 4096 gets 8192 added, which adds two blocks to the
             // chunk term. With tmo_per_chunk 0 the size is left as is. A size near uint max wraps
             // here in an unchecked context.
-            if (tmo_per_chunk != 0 && (size & (uint)0x0FFF) != 0)
+            if (tmo_per_chunk != 0 && (size & 0x0FFF) != 0)
                 size += 0x2000;
 
             // Example: size 10000, baud 115200, tmo 100 gives size 18192, then ceil(1.58)*1000 =
             // 2000 plus 4*100 = 400, for 2400 ms. A baud_rate of 0 divides by zero in double and
             // gives no usable result.
-            tmp = (uint)Math.Ceiling((size * 10.0) / baud_rate) * 1000 +
-            (uint)Math.Ceiling((double)(size >> 12)) * tmo_per_chunk;
-
-            return tmp;
+            return (uint)Math.Ceiling((size * 10.0) / baud_rate) * 1000 +
+            (size >> 12) * tmo_per_chunk;
         }
 
         public void Dispose()
