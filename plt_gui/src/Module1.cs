@@ -5,12 +5,6 @@ using System;
 /// </summary>
 public static partial class Module1
 {
-    /// <summary>The key derivation of Simple_3Des, the one that cfg_gui calls extract.</summary>
-    public static byte[] text_to_binary(string text, int length)
-    {
-        return extract(text, length);
-    }
-
     /// <summary>Copies the string into the native char buffer, ending it with NUL.</summary>
     public static unsafe void string_to_char(string str_t, sbyte* char_t)
     {

@@ -98,7 +98,7 @@ public class CfgGuiTests : IDisposable
             Assert.Equal(Simple_3Des.Simple_3Des_status.S3DES_SUCCESS, des.Encode_pass("secret", ref en));
 
         using (var tdes = TripleDES.Create())
-        using (var dec = tdes.CreateDecryptor(Module1.extract("line key", 24), Module1.extract("", 8)))
+        using (var dec = tdes.CreateDecryptor(Module1.text_to_binary("line key", 24), Module1.text_to_binary("", 8)))
         {
             byte[] cipher = Convert.FromBase64String(en);
             byte[] plain = dec.TransformFinalBlock(cipher, 0, cipher.Length);
@@ -123,9 +123,9 @@ public class CfgGuiTests : IDisposable
     [Fact]
     public void The_same_key_text_gives_the_same_key_and_another_text_another()
     {
-        Assert.Equal(Module1.extract("line key", 24), Module1.extract("line key", 24));
-        Assert.NotEqual(Module1.extract("line key", 24), Module1.extract("other key", 24));
-        Assert.Equal(8, Module1.extract("", 8).Length);
+        Assert.Equal(Module1.text_to_binary("line key", 24), Module1.text_to_binary("line key", 24));
+        Assert.NotEqual(Module1.text_to_binary("line key", 24), Module1.text_to_binary("other key", 24));
+        Assert.Equal(8, Module1.text_to_binary("", 8).Length);
     }
 
     [Fact]

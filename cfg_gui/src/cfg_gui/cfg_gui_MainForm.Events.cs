@@ -72,16 +72,15 @@ namespace cfg_gui
 
         internal void GuComPortSetCombobox_SelectedValueChanged(object sender, EventArgs e)
         {
-            Color initClr = System.Drawing.SystemColors.ControlText;
-            GuComAutoFindButton.ForeColor = initClr;
-            cfg_gui_button_change((object)null, (EventArgs)null);
+            GuComAutoFindButton.ForeColor = System.Drawing.SystemColors.ControlText;
+            cfg_gui_button_change(null, null);
         }
 
         internal void TempMeasEnCheckbox_CheckedChanged(object sender, EventArgs e)
         {
             TempMeasGroupbox.Enabled = TempMeasEnCheckbox.Checked;        
             
-            cfg_gui_button_change((object)null, (EventArgs)null);
+            cfg_gui_button_change(null, null);
         }
         
         internal void DebugOutStdioCheckbox_CheckedChanged(object sender, EventArgs e)
@@ -94,7 +93,7 @@ namespace cfg_gui
             }
             else
             {
-                cfg_gui_button_change((object)null, (EventArgs)null);
+                cfg_gui_button_change(null, null);
             }
         }
 

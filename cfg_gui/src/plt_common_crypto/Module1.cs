@@ -10,7 +10,7 @@ public static partial class Module1
     /// Key derivation of Simple_3Des: the SHA1 hash of the text's Unicode bytes, cut or padded
     /// with zeros to length bytes. The same text always gives the same bytes.
     /// </summary>
-    public static byte[] extract(string text, int length)
+    public static byte[] text_to_binary(string text, int length)
     {
         byte[] hash;
         using (SHA1 sha1 = SHA1.Create())

@@ -29,8 +29,8 @@ namespace plt_common_crypto
 
             TripleDes = new TripleDESCryptoServiceProvider();
 
-            TripleDes.Key = Module1.extract(key, (int)Math.Floor((double)(TripleDes.KeySize / 8)));
-            TripleDes.IV = Module1.extract("", (int)Math.Floor((double)(TripleDes.BlockSize / 8)));
+            TripleDes.Key = Module1.text_to_binary(key, TripleDes.KeySize / 8);
+            TripleDes.IV = Module1.text_to_binary("", TripleDes.BlockSize / 8);
         }
 
         // private handlers
@@ -107,8 +107,6 @@ namespace plt_common_crypto
         public Simple_3Des.Simple_3Des_status Encode_pass(string password, ref string en_str)
         {
             Simple_3Des.Simple_3Des_status return_result = Simple_3Des.Simple_3Des_status.S3DES_SUCCESS;
-            string encrypted_str = null;
-            string str = null;
 
             // check params
             if (password == null)
@@ -121,11 +119,8 @@ namespace plt_common_crypto
             }
             else
             {
-                // encode
-                str = password;
-                encrypted_str = EncryptData(str);
-                // update return string
-                en_str = encrypted_str;
+                // encode and update return string
+                en_str = EncryptData(password);
 
             }
 

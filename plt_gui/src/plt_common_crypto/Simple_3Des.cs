@@ -21,8 +21,8 @@ namespace plt_common_crypto
             if (key != null)
             {
                 TripleDes = new TripleDESCryptoServiceProvider();
-                TripleDes.Key = Module1.text_to_binary(key, (int)Math.Floor((double)(TripleDes.KeySize / 8)));
-                TripleDes.IV = Module1.text_to_binary("", (int)Math.Floor((double)(TripleDes.BlockSize / 8)));
+                TripleDes.Key = Module1.text_to_binary(key, TripleDes.KeySize / 8);
+                TripleDes.IV = Module1.text_to_binary("", TripleDes.BlockSize / 8);
             }
         }
 
