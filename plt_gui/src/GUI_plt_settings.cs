@@ -34,38 +34,37 @@ namespace plt_gui {
 
         private void HideBDA_CheckedChanged(object sender, EventArgs e) {
             if(dutGrid != null)
-                dutGrid.Columns[1].Visible = (HideBdACheckbox.Checked ? false : true);
+                dutGrid.Columns[1].Visible = !HideBdACheckbox.Checked;
             if(guGrid != null)
-                guGrid.Columns[1].Visible = (HideBdACheckbox.Checked ? false : true);
+                guGrid.Columns[1].Visible = !HideBdACheckbox.Checked;
             Application.DoEvents();
         }
 
         private void HideCode_CheckedChanged(object sender, EventArgs e) {
             if(dutGrid != null)
-                dutGrid.Columns[2].Visible = (HideCodeCheckbox.Checked ? false : true);
+                dutGrid.Columns[2].Visible = !HideCodeCheckbox.Checked;
             if(guGrid != null)
-                guGrid.Columns[2].Visible = (HideCodeCheckbox.Checked ? false : true);
+                guGrid.Columns[2].Visible = !HideCodeCheckbox.Checked;
             Application.DoEvents();
         }
 
         private void HideStatus_CheckedChanged(object sender, EventArgs e) {
             if(dutGrid != null)
-                dutGrid.Columns[3].Visible = (HideStatusCheckbox.Checked ? false : true);
+                dutGrid.Columns[3].Visible = !HideStatusCheckbox.Checked;
             if(guGrid != null)
-                guGrid.Columns[3].Visible = (HideStatusCheckbox.Checked ? false : true);
+                guGrid.Columns[3].Visible = !HideStatusCheckbox.Checked;
             Application.DoEvents();
         }
 
         private void HideGU_CheckedChanged(object sender, EventArgs e) {
             if(guGrid != null)
-                guGrid.Visible = (HideGUCheckbox.Checked ? false : true);
+                guGrid.Visible = !HideGUCheckbox.Checked;
             Application.DoEvents();
         }
 
         private void MultRuns_CheckedChanged(object sender, EventArgs e) {
             if(mult_runs_t != null) {
                 MultRunsTotalLabel.Enabled = MultRunsCheckbox.Checked;
-                MultRunsTotalTextbox.Enabled = MultRunsCheckbox.Checked;
                 MultRunsTotalTextbox.Enabled = MultRunsCheckbox.Checked;
                 MultRunsSetButton.Enabled = MultRunsCheckbox.Checked;
                 MultRunsTotalTextbox.Text = mult_runs_t.total_runs.ToString();
@@ -81,9 +80,9 @@ namespace plt_gui {
 
         private void HideInstr_CheckedChanged(object sender, EventArgs e) {
             if(instrumentGrid != null) {
-                instrumentGrid.Columns[0].Visible = (HideBLETestCheckbox.Checked ? false : true);
-                instrumentGrid.Columns[1].Visible = (HideTempCheckbox.Checked ? false : true);
-                instrumentGrid.Columns[2].Visible = (HideAmmeterCheckbox.Checked ? false : true);
+                instrumentGrid.Columns[0].Visible = !HideBLETestCheckbox.Checked;
+                instrumentGrid.Columns[1].Visible = !HideTempCheckbox.Checked;
+                instrumentGrid.Columns[2].Visible = !HideAmmeterCheckbox.Checked;
             }
             Application.DoEvents();
         }

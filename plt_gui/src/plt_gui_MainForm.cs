@@ -140,24 +140,17 @@ namespace plt_gui
 
         private void CleanupResources()
         {
-            System.ComponentModel.IContainer container;
-            DBG debug;
-
-            container = components;
-
-            if (container != null)
+            if (components != null)
             {
-                container.Dispose();
+                components.Dispose();
                 components = null;
             }
 
             plt_gui_cleanup();
 
-            debug = dbg;
-
-            if (debug != null)
+            if (dbg != null)
             {
-                ((IDisposable)debug).Dispose();
+                dbg.Dispose();
                 dbg = null;
             }
         }

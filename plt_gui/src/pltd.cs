@@ -106,7 +106,6 @@ namespace plt_gui
 
         public unsafe void plt_gui_pltd_callback(__pltd_dut_results *pltd_dut_results_t)
         {
-            IDisposable disp;
             _pltd_res pr;
             if (pltd_dut_results_t == null)
             {
@@ -127,11 +126,6 @@ namespace plt_gui
                 {
                     worker.ReportProgress(0, pr);
                 }
-            }
-            disp = pr as IDisposable;  // take care of pr object created
-            if (disp != null)
-            {
-                disp.Dispose();
             }
         }
     }
