@@ -43,7 +43,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M8_Burn_programs_the_flash_and_shows_the_booted_versions()
+    public void Burn_programs_the_flash_and_shows_the_booted_versions()
     {
         string first = Image("first.hex", ":10000000AA");
         var page = BurnPage(first);
@@ -63,7 +63,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M8_Burn_on_a_port_without_the_GU_or_of_an_empty_file_ends_in_the_warning()
+    public void Burn_on_a_port_without_the_GU_or_of_an_empty_file_ends_in_the_warning()
     {
         string good = Image("good.hex", ":10000000AA");
         BurnPage(good);
@@ -85,7 +85,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M8_Browse_refuses_another_file_type_as_the_New_FW_page_does()
+    public void Browse_refuses_another_file_type_as_the_New_FW_page_does()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_BURN_TO_SPI);
         string bin = Image("fw.bin", "x");
@@ -103,7 +103,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M8_manual_reset_asks_the_operator_before_the_burn()
+    public void Manual_reset_asks_the_operator_before_the_burn()
     {
         form._resx._AutoRst = false;
         BurnPage(Image("fw.s19", "S0030000FC"));
@@ -121,7 +121,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M10_Update_fills_the_seven_versions()
+    public void Update_fills_the_seven_versions()
     {
         form.conf.GUCOM = 4;
         File.WriteAllText(Environment.GetEnvironmentVariable("PLT_GU_FLASH"), "burnt image");
@@ -136,7 +136,7 @@ public class FirmwareTests : WizardFixture
     }
 
     [Fact]
-    public void M11_Test_loads_the_file_into_RAM_and_shows_its_versions()
+    public void Test_loads_the_file_into_RAM_and_shows_its_versions()
     {
         form.conf.GUCOM = 4;
         File.WriteAllText(Environment.GetEnvironmentVariable("PLT_GU_FLASH"), "burnt image");

@@ -60,7 +60,7 @@ public abstract class WizardFixture : IDisposable
 public class WizardTests : WizardFixture
 {
     [Fact]
-    public void M1_opens_on_the_first_page_with_Back_off_and_Next_on()
+    public void Opens_on_the_first_page_with_Back_off_and_Next_on()
     {
         Assert.Equal("Golden Unit - Firmware Upgrade", form.Text);
         Assert.Equal(MelvaBexForm._fw_upgrade_state.STATE_INIT, form.current_state);
@@ -71,7 +71,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M2_Next_and_Back_walk_the_pages_before_STATE_MAX_VAL_building_each_anew()
+    public void Next_and_Back_walk_the_pages_before_STATE_MAX_VAL_building_each_anew()
     {
         UserControl first_conn = null;
         string[] pages = { "StateInitUserControl_t", "StateHwVerUserControl_t", "StateHwPrepUserControl_t",
@@ -98,7 +98,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M2_Finish_and_Cancel_close_only_when_the_operator_says_yes()
+    public void Finish_and_Cancel_close_only_when_the_operator_says_yes()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_BURN_TO_SPI);
         Next.Enabled = true;
@@ -112,7 +112,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M3_the_hardware_version_is_shown_in_the_strip_and_D_adds_the_J47_line()
+    public void The_hardware_version_is_shown_in_the_strip_and_D_adds_the_J47_line()
     {
         Next.PerformClick();
         Find<ComboBox>(form, "HWVerSetCombobox").SelectedIndex = 0;
@@ -131,7 +131,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M4_the_reset_mode_is_kept_when_the_page_is_built_again()
+    public void The_reset_mode_is_kept_when_the_page_is_built_again()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_GU_RESET_SETUP);
         Assert.True(Find<RadioButton>(form, "GUAutoRstRadiobutton").Checked);
@@ -143,7 +143,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M5_Refresh_lists_the_ports_and_a_choice_sets_the_GU_port()
+    public void Refresh_lists_the_ports_and_a_choice_sets_the_GU_port()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
         Assert.Equal(0, form.conf.GUCOM);
@@ -162,7 +162,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M6_Auto_finds_and_selects_the_GU_port()
+    public void Auto_finds_and_selects_the_GU_port()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
         Find<Button>(form, "GUComAutoFindButton").PerformClick();
@@ -172,7 +172,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M6_Auto_without_a_GU_on_the_board_shows_the_failure()
+    public void Auto_without_a_GU_on_the_board_shows_the_failure()
     {
         Environment.SetEnvironmentVariable("PLT_GU_PORT", "NONE");
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
@@ -186,7 +186,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M7_Check_shows_success_on_the_GU_port_and_a_warning_elsewhere()
+    public void Check_shows_success_on_the_GU_port_and_a_warning_elsewhere()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
         PictureBox avail = Find<PictureBox>(form, "PortAvailPicturebox");
@@ -201,7 +201,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M7_Check_warns_when_the_port_is_taken_and_the_strip_drops_it()
+    public void Check_warns_when_the_port_is_taken_and_the_strip_drops_it()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
         Ports.SelectedItem = "COM4";
@@ -213,7 +213,7 @@ public class WizardTests : WizardFixture
     }
 
     [Fact]
-    public void M9_left_clicks_are_blocked_while_Check_runs()
+    public void Left_clicks_are_blocked_while_Check_runs()
     {
         GoTo(MelvaBexForm._fw_upgrade_state.STATE_CONN_SETUP);
         bool panel_enabled = true, page_enabled = true;

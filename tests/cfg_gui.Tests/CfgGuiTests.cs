@@ -35,7 +35,7 @@ public class CfgGuiTests : IDisposable
     Button Save { get { return Find<Button>(form, "SaveButton"); } }
 
     [Fact]
-    public void C1_window_opens_with_the_board_ports_and_nothing_changed()
+    public void Window_opens_with_the_board_ports_and_nothing_changed()
     {
         Assert.Equal("CalveZa Production Line Tool - Configuration", form.Text);
         Assert.Equal(PltBoard.ports, Find<ComboBox>(form, "GuComSetCombobox").Items.Cast<string>());
@@ -44,7 +44,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C2_temperature_measurement_toggles_its_group_and_marks_changed()
+    public void Temperature_measurement_toggles_its_group_and_marks_changed()
     {
         CheckBox en = Find<CheckBox>(form, "TempMeasEnCheckbox");
         en.Checked = true;
@@ -55,7 +55,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C3_unticking_both_debug_outputs_ticks_stdio_again_without_a_change()
+    public void Unticking_both_debug_outputs_ticks_stdio_again_without_a_change()
     {
         CheckBox stdio = Find<CheckBox>(form, "DebugOutStdioCheckbox");
         stdio.Checked = false;
@@ -69,7 +69,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C4_disable_password_greys_the_new_password_fields()
+    public void Disable_password_greys_the_new_password_fields()
     {
         CheckBox disable = Find<CheckBox>(form, "DisablePasswordCheckbox");
         disable.Checked = true;
@@ -81,7 +81,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C5_choosing_the_GU_port_resets_the_Auto_colour_and_marks_changed()
+    public void Choosing_the_GU_port_resets_the_Auto_colour_and_marks_changed()
     {
         Button auto = Find<Button>(form, "GuComAutoFindButton");
         auto.ForeColor = Color.Red;
@@ -91,7 +91,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C6_Encode_pass_gives_the_TripleDES_text_in_Base64()
+    public void Encode_pass_gives_the_TripleDES_text_in_Base64()
     {
         string en = string.Empty;
         using (var des = new Simple_3Des("line key"))
@@ -107,7 +107,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C6_Encode_pass_errors_on_a_null_argument_with_an_empty_string()
+    public void Encode_pass_errors_on_a_null_argument_with_an_empty_string()
     {
         using (var des = new Simple_3Des("line key"))
         {
@@ -129,7 +129,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C7_drop_down_is_widened_to_the_longest_item()
+    public void Drop_down_is_widened_to_the_longest_item()
     {
         var box = new ComboBox { Width = 40, DropDownWidth = 40 };
         form.Controls.Add(box);
@@ -141,7 +141,7 @@ public class CfgGuiTests : IDisposable
     }
 
     [Fact]
-    public void C7_config_script_entries_start_fresh_and_empty()
+    public void Config_script_entries_start_fresh_and_empty()
     {
         var args = new object[] { null };
         Call(form, "init_config_script_sdk_struct", args);

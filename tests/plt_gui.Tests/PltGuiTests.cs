@@ -85,7 +85,7 @@ public class PltGuiFixture : IDisposable
 public class PltGuiWindowTests : PltGuiFixture
 {
     [Fact]
-    public void P1_the_window_shows_the_sample_parameters()
+    public void The_window_shows_the_sample_parameters()
     {
         Assert.Equal("CalveZa Production Line Tool", form.Text);
         Assert.IsType<GUI_plt_state_idle>(form.states);
@@ -101,7 +101,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P1_without_the_XML_the_window_opens_empty()
+    public void Without_the_XML_the_window_opens_empty()
     {
         File.Delete(Xml);
         Assert.Empty(form.dutGrid.Rows.Cast<DataGridViewRow>());
@@ -110,7 +110,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P1_statistics_total_and_left_follow_the_XML()
+    public void Statistics_total_and_left_follow_the_XML()
     {
         File.WriteAllText(Xml, SampleWith("<statistics pass=\"0\" fail=\"0\" runs=\"0\" />", "<statistics pass=\"7\" fail=\"2\" runs=\"3\" />")
             .Replace("next=\"80:EA:CA:00:00:00\"", "next=\"80:EA:CA:00:00:FE\""));
@@ -120,7 +120,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P2_Open_XML_loads_the_chosen_file_and_Refresh_loads_it_again()
+    public void Open_XML_loads_the_chosen_file_and_Refresh_loads_it_again()
     {
         string other = Write("other.xml", SampleWith("<active_duts>0x000F</active_duts>", "<active_duts>0x0005</active_duts>").Replace("DA14705", "DA14706"));
         Answering(() => form.OpenXmlFileMenuItem.PerformClick(), d => Choose(d, other));
@@ -134,7 +134,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P2_a_file_that_does_not_parse_leaves_the_window_and_says_so()
+    public void A_file_that_does_not_parse_leaves_the_window_and_says_so()
     {
         string bad = Write("bad.xml", SampleWith("<active_duts>0x000F</active_duts>", "<active_duts>zz</active_duts>"));
         var shown = Answering(() => form.OpenXmlFileMenuItem.PerformClick(), d => d.Text == "CalveZa Production Line Tool" ? Press(d, "OK") : Choose(d, bad));
@@ -144,7 +144,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P3_View_XML_and_Open_CSV_open_the_files_in_the_viewer()
+    public void View_XML_and_Open_CSV_open_the_files_in_the_viewer()
     {
         form.ViewXmlFileMenuItem.PerformClick();
         Assert.Contains(Xml, Viewed());
@@ -155,7 +155,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P7_Run_Configuration_PLT_starts_cfg_gui_from_the_same_folder()
+    public void Run_Configuration_PLT_starts_cfg_gui_from_the_same_folder()
     {
         form.RunCfgGuiMenuItem.PerformClick();
         try
@@ -172,7 +172,7 @@ public class PltGuiWindowTests : PltGuiFixture
     }
 
     [Fact]
-    public void P9_Exit_ends_the_program_and_closes_the_debug_session_and_the_CFG_DLL()
+    public void Exit_ends_the_program_and_closes_the_debug_session_and_the_CFG_DLL()
     {
         File.WriteAllText(Xml, SampleWith("<debug enable=\"0\"", "<debug enable=\"1\"").Replace("plt_gui_debug.log", Path.Combine(dir, "dbg.log")));
         var window = form;

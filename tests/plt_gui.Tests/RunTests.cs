@@ -52,7 +52,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P5_START_tests_the_active_DUTs_and_counts_the_run()
+    public void START_tests_the_active_DUTs_and_counts_the_run()
     {
         var steps = Start();
         Assert.Equal(new[] { "GU check", "PROD_TEST" }, steps);
@@ -76,7 +76,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P5_START_without_parameters_says_so()
+    public void START_without_parameters_says_so()
     {
         File.Delete(Xml);
         var shown = Answering(() => form.TestStartBtnClick(form.StartButton, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0)), d => Press(d, "OK"));
@@ -85,7 +85,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P5_Enter_on_the_window_and_Space_on_START_start_a_run_other_keys_do_not()
+    public void Enter_on_the_window_and_Space_on_START_start_a_run_other_keys_do_not()
     {
         form.MainFormKeyPress(form, new KeyEventArgs(Keys.A));
         form.TestStartBtnPress(form.StartButton, new KeyPressEventArgs('a'));
@@ -100,7 +100,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P5_a_failing_DUT_fails_in_its_row_and_the_statistics()
+    public void A_failing_DUT_fails_in_its_row_and_the_statistics()
     {
         Environment.SetEnvironmentVariable("PLT_FAIL_DUTS", "2");
         Start();
@@ -113,7 +113,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P5_the_checks_run_in_the_panel_order_before_the_production_tests()
+    public void The_checks_run_in_the_panel_order_before_the_production_tests()
     {
         Tick(true, true, true, true);
         Assert.Equal(new[] { "GU check", "VBAT_UART", "UART_CHECK", "PROD_TEST" }, Start());
@@ -127,7 +127,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P6_each_check_alone_shows_its_outcome()
+    public void Each_check_alone_shows_its_outcome()
     {
         form.conf.vbat_uart.duts = 0x0005;
         form.conf.vbat_uart.init = true;
@@ -230,7 +230,7 @@ public class RunTests : PltGuiFixture
     }
 
     [Fact]
-    public void P8_a_click_on_the_button_cell_opens_the_last_log()
+    public void A_click_on_the_button_cell_opens_the_last_log()
     {
         var none = Answering(() => form.DUTLogOpenClick(form.dutGrid, new DataGridViewCellEventArgs(0, 1)), d => Press(d, "OK"));
         Assert.Contains("There is no log file for DUT 2 yet.", none.Single());

@@ -20,7 +20,7 @@ public class SettingsTests : PltGuiFixture
     }
 
     [Fact]
-    public void P4_each_control_acts_on_the_window_and_Close_keeps_the_choices()
+    public void Each_control_acts_on_the_window_and_Close_keeps_the_choices()
     {
         Settings(d =>
         {

@@ -45,16 +45,11 @@ namespace MelvaBex
 			// 1 after the message.
 			if (Module1.dbg_close(this.GU_fw_dbg_session.ToPointer()) != 0)
 			{
-				MessageBox.Show(string.Concat(new string[]
-				{
-					"Could not close DBG DLL.\n",
-					"Error: ",
-					"(dbg_close(ptr) == DBG_SUCCESS)",
-					"\nFile: ",
-					"c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\gu_fw_dbg_dll_operations.cpp",
-					"\nLine: ",
-					"80"
-				}), "Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("Could not close DBG DLL.\n" +
+				"Error: " + "(dbg_close(ptr) == DBG_SUCCESS)" + "\n" +
+				"File: " + "c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\gu_fw_dbg_dll_operations.cpp" + "\n" +
+				"Line: " + "80",
+				"Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Module1.exit(1);
 			}
 		}

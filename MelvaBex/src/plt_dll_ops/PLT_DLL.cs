@@ -52,16 +52,11 @@ namespace plt_dll_ops
 			// returned as an error code.
 			if (gu_com_port == null)
 			{
-				MessageBox.Show(string.Concat(new string[]
-				{
-					"gu_com_port is NULL.\n",
-					"Error: ",
-					"gu_com_port != nullptr",
-					"\nFile: ",
-					"c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\plt_dll_operations.cpp",
-					"\nLine: ",
-					"70"
-				}), "Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("gu_com_port is NULL.\n" +
+				"Error: " + "gu_com_port != nullptr" + "\n" +
+				"File: " + "c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\plt_dll_operations.cpp" + "\n" +
+				"Line: " + "70",
+				"Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Module1.exit(1);
 			}
 			// On success the native call writes the found port number through gu_com_port.
@@ -78,16 +73,11 @@ namespace plt_dll_ops
 			// A null pointer ends the process with exit code 1 instead of returning an error.
 			if (pltd_general_params_t == null)
 			{
-				MessageBox.Show(string.Concat(new string[]
-				{
-					"pltd_general_params_t is NULL.\n",
-					"Error: ",
-					"pltd_general_params_t != nullptr",
-					"\nFile: ",
-					"c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\plt_dll_operations.cpp",
-					"\nLine: ",
-					"94"
-				}), "Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("pltd_general_params_t is NULL.\n" +
+				"Error: " + "pltd_general_params_t != nullptr" + "\n" +
+				"File: " + "c:\\work\\plt\\plt_i\\cobalt\\code\\prod_tool_ref\\prod_tools\\rel_v_5.0\\source\\production_line_tool\\ui\\melvabex\\plt_dll_operations.cpp" + "\n" +
+				"Line: " + "94",
+				"Production Line Tool - Golden Unit Firmware Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Module1.exit(1);
 			}
 			if (Module1.pltd_set_general_params(pltd_general_params_t) != 0)
