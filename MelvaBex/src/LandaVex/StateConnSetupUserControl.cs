@@ -12,7 +12,7 @@ namespace LandaVex
 			this.cf = conf;
 			this.mds_t = methods_t;
 			this.resx = resx_t;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				InitializeComponent();
@@ -37,11 +37,11 @@ namespace LandaVex
 				this.resx._Previous.Enabled = true;
 				this.resx._Next.Enabled = (this.GUComSetCombobox.SelectedItem != null);
 
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
